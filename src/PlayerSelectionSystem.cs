@@ -1,0 +1,43 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+
+public class PlayerSelectionSystem : MonoBehaviour
+{
+
+    public Image Speed;
+    public Image Health;
+    public Image Hunger;
+    public Image Thirst;
+
+    public GameObject ActivePlayerGameObject;
+    // Use this for initialization
+    void Start()
+    {
+        setActivePlayer();
+        if ((int)SingletonForScripts<GameManager>.Instance.CurrentModeSelected == (int)GameManager.GameMode.FreeMode)
+        {
+            // The level label is shown 1-based, so stored level 0 reads "Lvl : 1".
+            GameObject.Find("Level").GetComponentInChildren<Text>().text = "Lvl : " + (UserPrefs.CurrentLevel + 1);
+        }
+
+    }
+
+
+    //to update the GUI and make the Active Player at Top
+    public void SetTopStats(float CurrentSpeed, float MaxSpeed, float CurrentHealth, float MaxHealth
+		, float CurrentHunger, float MaxHunger, float CurrentThirst, float MaxThirst)
+    {
+        // The bar fills only while a Player exists and is marked as the active player. A MaxHealth
+        // of 0 gives a NaN fill.
+        if (GameObject.FindWithTag("Player") && GameObject.FindWithTag("Player").GetComponent<PlayerStatsSystem>().isActivePlayer)
+        {
+            Health.fillAmount = CurrentHealth / MaxHealth;
+        }
+    }
+    public void setActivePlayer()
+    {
+        ActivePlayerGameObject = GameObject.FindWithTag("Player");
+
+    }
+}
