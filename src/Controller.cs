@@ -114,7 +114,7 @@ public class Controller : Animal
         _collisionSystem = GetComponent<PlayerCollisionSystem>();
         PlayerStats = GetComponent<PlayerStatsSystem>();
      
-        if(SingletonForScripts<GameManager>.Instance.CurrentModeSelected == GameManager.GameMode.CareerMode )    
+        if(GameObject.FindWithTag("LevelManager"))
         {
            levelManager = GameObject.FindWithTag("LevelManager").GetComponent<LevelManager>();
            levelManager.GetComponent<PlyerSaveData>().SetPride();

@@ -40,7 +40,7 @@ public class Evolve : MonoBehaviour {
                           + (Constants.IncresePlayerHealthBy[UserPrefs.CurrentLevel]) + "\n"
                           + Constants.PlayerMakeDamage * (UserPrefs.CurrentLevel + 1 + (UserPrefs.dexterity - 4)) + "\n"
                           + Constants.PlayerRunSpeed * (UserPrefs.CurrentLevel + 1 + (UserPrefs.Agility - 4)) + "\n"
-                          + Constants.StaminaDescreaseLevel[UserPrefs.CurrentLevel] * 100 + (UserPrefs.vitality - 4);
+                          + (Constants.StaminaDescreaseLevel[UserPrefs.CurrentLevel] * 100 + (UserPrefs.vitality - 4));
         EvolveText.text = EvolveString;
         EvolveValue.text = EvolveValueString;
     }

@@ -149,12 +149,12 @@ public class MainMenu : MonoBehaviour
 			// CareerModeBack and ModeSelectionBack do the same thing: both return to the main
 			// menu.
 			case "CareerModeBack":
-                Instantiate(Resources.Load("UI/Main Menu")).SetActive(true);
+                ((GameObject)Instantiate(Resources.Load("UI/Main Menu"))).SetActive(true);
                 Destroy(gameObject);
 				break;
 				
 			case "ModeSelectionBack":
-                Instantiate(Resources.Load("UI/Main Menu")).SetActive(true);
+                ((GameObject)Instantiate(Resources.Load("UI/Main Menu"))).SetActive(true);
                 Destroy(gameObject);
 				break;
 				
@@ -168,7 +168,7 @@ public class MainMenu : MonoBehaviour
 						
 					}
 					else{
-                        Instantiate(Resources.Load("UI/Main Menu")).SetActive(true);
+                        ((GameObject)Instantiate(Resources.Load("UI/Main Menu"))).SetActive(true);
 					}
                 Destroy(gameObject);
 				break;

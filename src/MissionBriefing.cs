@@ -41,7 +41,7 @@ public class MissionBriefing : MonoBehaviour {
 		string stringBriefingText=string.Empty;
 		// Each level type builds its sentence with a singular noun when TargetCount is 1 and a
 		// plural one otherwise; a type with no branch leaves the text empty.
-		if(LevelManage.CurrentLevelType==LevelSystemManager.LevelType.Bone)
+		if(LevelManage.CurrentLevelType==LevelSystemManager.LevelType.FindBone)
 		{
 			
 			if(LevelManage.TargetCount==1)

@@ -94,6 +94,13 @@ public class PlayerCollisionSystem : MonoBehaviour
             ClanObject = other.gameObject;
         }
 
+        if (other.gameObject.tag == "DenArea")
+        {
+            inDenArea = true;
+            DenObject = other.gameObject;
+            SingletonForScripts<UIReferenceManager>.Instance.ShowButton("Pee");
+        }
+
         // Mating needs the player in its own den and a living female partner. DenObject must be
         // set whenever inDenArea is true.
         if (inDenArea && DenObject.GetComponent<DenScript>().OwnDen && other.gameObject.tag == "PlayerPartner" && !other.GetComponent<Controller>().IsDeath
@@ -194,6 +201,12 @@ public class PlayerCollisionSystem : MonoBehaviour
         {
             SingletonForScripts<UIReferenceManager>.Instance.HideButton("Sneak");
             isSneak = false;
+        }
+        if (other.gameObject.tag == "DenArea")
+        {
+            inDenArea = false;
+            DenObject = null;
+            SingletonForScripts<UIReferenceManager>.Instance.HideButton("Pee");
         }
 
         if (other.gameObject.tag == "PlayerPartner" && other.GetComponent<Controller>().isFemale)

@@ -63,7 +63,6 @@ public class PlyerSaveData : MonoBehaviour {
         // The HUD stays hidden until startTutorialWithdelay shows it one second later.
         SingletonForScripts<UIReferenceManager>.Instance.HideHud();
         StartCoroutine(startTutorialWithdelay());
-        if (SingletonForScripts<GameManager>.Instance.CurrentModeSelected == GameManager.ChallengeMode.WolfPack) {
             // A cub grows into a partner only from level index 6 onward, and only once, because
             // ActiveCubAsPartner clears hasCub and sets isGrownCubUp.
             if (UserPrefs.CurrentLevel >= 6 && UserPrefs.hasCub && !UserPrefs.isGrownCubUp) {
@@ -71,7 +70,6 @@ public class PlyerSaveData : MonoBehaviour {
             } else {
                 ActiveCub();
             }
-        }
         SingletonForScripts<QualitySetting>.Instance.Start();
         SingletonForScripts<GameManager>.Instance.SetGameState(GameManager.GameState.GamePlay);
         // Runs after the cub or partner has been spawned, so Pride includes whatever was
@@ -130,11 +128,9 @@ public class PlyerSaveData : MonoBehaviour {
 
     //Save Whole Player Record (Pride) To Local PlayerPrefs
     public void SaveRecord() {
-        // Records are saved only in WolfPack mode. In other modes changes are kept in memory only.
-        if (SingletonForScripts<GameManager>.Instance.CurrentModeSelected == GameManager.ChallengeMode.WolfPack) {
+        // Records are saved in every mode.
             UserPrefs.PlayerRecord = PlayerRecord;
             UserPrefs.Save();
-        }
     }
 
     //Load Saved Record from Local PlayerPrefs

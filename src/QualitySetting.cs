@@ -30,7 +30,7 @@ public class QualitySetting : SingletonForScripts<QualitySetting>  {
         // Reset on every Start, so setQuality applies the Low level until GameQuality is changed.
         GameQuality = Quality.Low;
         // Saved shadow and blood preferences are applied only in WildLife mode.
-        if (SingletonForScripts<GameManager>.Instance.CurrentModeSelected == GameMode.WildLife)
+        if (SingletonForScripts<GameManager>.Instance.CurrentModeSelected == GameManager.GameMode.WildLife)
         {
             if (UserPrefs.isShadow == false)
             {
