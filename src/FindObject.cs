@@ -26,10 +26,10 @@ public class FindObject : MonoBehaviour
     {
         if (other.gameObject.CompareTag("Player"))
         {
-            // The grab tutorial runs only on career level 0. On other career levels and in other
-            // modes this block is skipped, so the objects named here need not exist in those
-            // scenes.
-            if ((SingletonForScripts<GameManager>.Instance.CurrentModeSelected == GameManager.GameMode.CareerMode) && (SingletonForScripts<GameManager>.Instance.CurrentCareerLevel == 0))
+            // The grab tutorial runs only on career level 0 while the tutorial manager is active. On
+            // other career levels and in other modes this block is skipped, so the objects named
+            // here need not exist in those scenes.
+            if ((SingletonForScripts<GameManager>.Instance.CurrentModeSelected == GameManager.GameMode.CareerMode) && (SingletonForScripts<GameManager>.Instance.CurrentCareerLevel == 0) && GameObject.FindWithTag("TutorialManager"))
             {
                 GameObject.Find("TutorialOverlay").transform.GetChild(0).gameObject.SetActive(true);
                 GameObject.FindWithTag("TutorialManager").GetComponent<TutorialManager>().ShowCallOutForGrab();

@@ -68,10 +68,10 @@ public class PlayerCollisionSystem : MonoBehaviour
         if (other.gameObject.tag == "Dead")
         {
             if ((SingletonForScripts<GameManager>.Instance.CurrentModeSelected == GameManager.GameMode.CareerMode)
-                && SingletonForScripts<GameManager>.Instance.CurrentCareerLevel == 1)
+                && SingletonForScripts<GameManager>.Instance.CurrentCareerLevel == 1 && GameObject.FindWithTag("TutorialManager"))
             {
-                // The tutorial hint appears only on career level 1, and it expects a
-                // TutorialOverlay object to exist there.
+                // The tutorial hint appears only on career level 1 while the tutorial manager is
+                // active, and it expects a TutorialOverlay object to exist there.
                 GameObject.Find("TutorialOverlay").transform.GetChild(0).gameObject.SetActive(true);
                 GameObject.FindWithTag("TutorialManager").GetComponent<TutorialManager>().ShowCallOutForDrink();
             }

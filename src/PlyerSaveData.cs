@@ -17,9 +17,9 @@ public class PlyerSaveData : MonoBehaviour {
     // Use this for initialization
     void Start() {
         // Prefs must be loaded before FirstTimeGameRun is read. The managers called further down
-        // also read values loaded here.
+        // also read values loaded here. A save made before any pride was recorded has no slot "1".
         UserPrefs.Load();
-        if (!UserPrefs.FirstTimeGameRun) {
+        if (!UserPrefs.FirstTimeGameRun || UserPrefs.PlayerRecord["1"] == null) {
             Name = Constants.Main_Lion_Names[0];
             // The new record goes in the next free numeric key, e.g. an empty table gets key "1".
             count = PlayerRecord.Count;

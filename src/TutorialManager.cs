@@ -206,10 +206,12 @@ public class TutorialManager : MonoBehaviour {
 
     public void MenuTutorialIsSeen()
     {
-        // Saves UserPrefs.isMenuTutorialFinished, then reapplies visibility through
+        // Saves the menu tutorial as seen for both modes, then reapplies visibility through
         // SHowMenuTutorial.
         UserPrefs.isMenuTutorialFinished = true;
         UserPrefs.Save();
+        UserCareerPrefs.isMenuTutorialFinished = true;
+        UserCareerPrefs.Save();
         SHowMenuTutorial();
     }
 
