@@ -299,7 +299,7 @@ public static partial class Host
         c.PartnerAI = Add<BehaviorTree>(g);
         c.PartnerAI.enabled = !leader;
         Add<PlayerCollisionSystem>(g);
-        Add<PlayerStatsSystem>(g);
+        Add<PlayerStatsSystem>(g).isActivePlayer = leader;
         Add<Animator>(g);
         Add<Rigidbody>(g).isKinematic = !leader;
         Add<CapsuleCollider>(g);

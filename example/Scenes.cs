@@ -276,9 +276,9 @@ public static partial class Host
     static GameObject HoldButton(string id, Transform parent)
     {
         GameObject g = Button(id, parent);
-        Add<Animator>(g);
+        Add<Animator>(g).enabled = false;
         Add<Image>(Ui("FillAmount", g.transform)).fillAmount = 0;
-        Add<Animator>(Ui("Icon", g.transform));
+        Add<Animator>(Ui("Icon", g.transform)).enabled = false;
         return g;
     }
 

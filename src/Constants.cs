@@ -1,6 +1,6 @@
 /// <summary>
 /// Game tables and tuning values. The per-level tables are indexed by UserPrefs.CurrentLevel, and the
-/// cost tables by a stat minus 4 (stats run from 4 to 18).
+/// cost tables by a stat minus 4 (stats are bought from 4 up to the cap of 19, whose cost is still shown).
 /// </summary>
 public class Constants
 {
@@ -20,9 +20,9 @@ public class Constants
     public static float[] HungerDescreaseLevel = { 3f, 3f, 2.7f, 2.7f, 2.4f, 2.4f, 2.1f, 2.1f, 1.8f, 1.8f };
     public static float[] IncresePlayerHealthBy = { 50, 55, 60, 65, 70, 75, 80, 85, 90, 95 };
 
-    public static int[] Agility_Cost = { 5, 5, 10, 10, 15, 15, 20, 20, 25, 25, 30, 30, 35, 35, 40 };
-    public static int[] Dexterity_Cost = { 5, 5, 10, 10, 15, 15, 20, 20, 25, 25, 30, 30, 35, 35, 40 };
-    public static int[] Vitality_Cost = { 5, 5, 10, 10, 15, 15, 20, 20, 25, 25, 30, 30, 35, 35, 40 };
+    public static int[] Agility_Cost = { 5, 5, 10, 10, 15, 15, 20, 20, 25, 25, 30, 30, 35, 35, 40, 40 };
+    public static int[] Dexterity_Cost = { 5, 5, 10, 10, 15, 15, 20, 20, 25, 25, 30, 30, 35, 35, 40, 40 };
+    public static int[] Vitality_Cost = { 5, 5, 10, 10, 15, 15, 20, 20, 25, 25, 30, 30, 35, 35, 40, 40 };
 
     // Index 1 to 3 name the three dogs; WeatherChanger reacts only to "Kimba".
     public static string[] Lion_Names = { "Rex", "Kimba", "Shadow", "Bruno", "Luna", "Daisy", "Rocky", "Bella" };

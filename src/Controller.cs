@@ -1534,7 +1534,7 @@ public class Controller : Animal
     {
         if (CrossPlatformInputManager.GetButtonDown("Dig") && _collisionSystem.canDig && !Diging)
         {
-            if (SingletonForScripts<GameManager>.Instance.CurrentModeSelected == GameManager.GameMode.CareerMode && SingletonForScripts<GameManager>.Instance.CurrentCareerLevel == 1)
+            if (SingletonForScripts<GameManager>.Instance.CurrentModeSelected == GameManager.GameMode.CareerMode && SingletonForScripts<GameManager>.Instance.CurrentCareerLevel == 1 && GameObject.FindWithTag("TutorialManager"))
             {
                 GameObject.FindWithTag("TutorialManager").GetComponent<TutorialManager>().StopAnimation();
             }
@@ -1588,7 +1588,7 @@ public class Controller : Animal
     {
         if (CrossPlatformInputManager.GetButtonDown("Eat") && _collisionSystem.canEat && _collisionSystem.TargetEatObject && !eating)
         {
-            if (SingletonForScripts<GameManager>.Instance.CurrentModeSelected == GameManager.GameMode.CareerMode && SingletonForScripts<GameManager>.Instance.CurrentCareerLevel == 1)
+            if (SingletonForScripts<GameManager>.Instance.CurrentModeSelected == GameManager.GameMode.CareerMode && SingletonForScripts<GameManager>.Instance.CurrentCareerLevel == 1 && GameObject.FindWithTag("TutorialManager"))
             {
                 GameObject.FindWithTag("TutorialManager").GetComponent<TutorialManager>().StopAnimation();
             }

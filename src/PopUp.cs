@@ -68,22 +68,22 @@ public class PopUp : MonoBehaviour
         {
             // The On button shows while music is off and Off shows while it is on, so each button
             // offers the opposite of the current state.
-            if (UserCareerPrefs.isMusic)
+            if (!UserCareerPrefs.isMusic)
             {
                 MusicOn.SetActive(false);
                 MusicOff.SetActive(true);
             }
-            if (!UserCareerPrefs.isMusic)
+            if (UserCareerPrefs.isMusic)
             {
                 MusicOn.SetActive(true);
                 MusicOff.SetActive(false);
             }
-            if (UserCareerPrefs.isSound)
+            if (!UserCareerPrefs.isSound)
             {
                 SoundOn.SetActive(false);
                 SoundOff.SetActive(true);
             }
-            if (!UserCareerPrefs.isSound)
+            if (UserCareerPrefs.isSound)
             {
                 SoundOn.SetActive(true);
                 SoundOff.SetActive(false);
