@@ -267,12 +267,12 @@ public static partial class Host
         return g;
     }
 
-    // The menu's settings popup: each On/Off button offers the opposite of the current state.
+    // The menu's settings popup: the On/Off button shown names the current state; a touch sets the other.
     static GameObject SettingsPopup()
     {
         PopUp p = Popup("Settings", null, "OK");
         p.SettingPanel = true;
-        GameObject Switch(string id) => Button(id, p.transform, p, "OnButtonPress", id);
+        GameObject Switch(string id) => Button(id, p.transform, p, "OnButtonPress", Other(id));
         p.SoundOn = Switch("SoundOn");
         p.SoundOff = Switch("SoundOff");
         p.MusicOn = Switch("MusicOn");

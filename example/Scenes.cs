@@ -96,6 +96,9 @@ public static partial class Host
         c.Argument = argument;
     }
 
+    // SettingUI and PopUp show the switch that names the state ("SoundOn" while on); its touch sets the other.
+    static string Other(string id) => id.EndsWith("On") ? id.Replace("On", "Off") : id.Replace("Off", "On");
+
     // A switch that shows its opposite once pressed, as the editor wires the On/Off pairs.
     static void Toggle(GameObject on, GameObject off)
     {
@@ -418,7 +421,7 @@ public static partial class Host
         settings.VolumeController = volume.gameObject;
         GameObject Switch(string id)
         {
-            GameObject b = Button(id, g.transform, settings, "OnButtonPress", id);
+            GameObject b = Button(id, g.transform, settings, "OnButtonPress", Other(id));
             Click(b, settings, "SetState");
             return b;
         }

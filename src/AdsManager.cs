@@ -99,9 +99,9 @@ public class AdsManager : SingletonForScripts<AdsManager>
 		}
 		else
 		{
-			// In gameplay with a loaded ad, each tick resets the timer to 5 and then drops it to
+			// In gameplay without a loaded ad, each tick resets the timer to 5 and then drops it to
 			// 4. It reaches 0 only after five ticks in a row where this test fails.
-			if (SingletonForScripts<GameManager>.Instance.GetCurrentGameState() == GameManager.GameState.GamePlay && MoPubManager.INTERSTITIAL_AD_STATE == MoPubManager.INTERSTITIAL_STATES.LOADED && !UserPrefs.isIgnoreAds)
+			if (SingletonForScripts<GameManager>.Instance.GetCurrentGameState() == GameManager.GameState.GamePlay && MoPubManager.INTERSTITIAL_AD_STATE != MoPubManager.INTERSTITIAL_STATES.LOADED && !UserPrefs.isIgnoreAds)
 			{
 				SessionAdsTimer = 5.0;
 			}

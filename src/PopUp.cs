@@ -66,24 +66,24 @@ public class PopUp : MonoBehaviour
         }
         if (SettingPanel)
         {
-            // The On button shows while music is off and Off shows while it is on, so each button
-            // offers the opposite of the current state.
-            if (!UserCareerPrefs.isMusic)
+            // The On button shows while music is on and Off shows while it is off; a touch on the
+            // one shown sets the opposite state.
+            if (UserCareerPrefs.isMusic)
             {
                 MusicOn.SetActive(false);
                 MusicOff.SetActive(true);
             }
-            if (UserCareerPrefs.isMusic)
+            if (!UserCareerPrefs.isMusic)
             {
                 MusicOn.SetActive(true);
                 MusicOff.SetActive(false);
             }
-            if (!UserCareerPrefs.isSound)
+            if (UserCareerPrefs.isSound)
             {
                 SoundOn.SetActive(false);
                 SoundOff.SetActive(true);
             }
-            if (UserCareerPrefs.isSound)
+            if (!UserCareerPrefs.isSound)
             {
                 SoundOn.SetActive(true);
                 SoundOff.SetActive(false);

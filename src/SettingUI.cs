@@ -44,22 +44,22 @@ public class SettingUI : MonoBehaviour
 	}
 	public void SetState()
 	{
-		if (!UserCareerPrefs.isMusic)
+		if (UserCareerPrefs.isMusic)
 		{
 			MusicOn.SetActive(false);
 			MusicOff.SetActive(true);
 		}
-		if (UserCareerPrefs.isMusic)
+		if (!UserCareerPrefs.isMusic)
 		{
 			MusicOn.SetActive(true);
 			MusicOff.SetActive(false);
 		}
-		if (!UserCareerPrefs.isSound)
+		if (UserCareerPrefs.isSound)
 		{
 			SoundOn.SetActive(false);
 			SoundOff.SetActive(true);
 		}
-		if (UserCareerPrefs.isSound)
+		if (!UserCareerPrefs.isSound)
 		{
 			SoundOn.SetActive(true);
 			SoundOff.SetActive(false);

@@ -305,8 +305,8 @@ public class MenuInGameTests
         Play.Career(1);
         Touches.Tap("Menu");
         Touches.Tap("Settings");
-        Touches.Tap("SoundOff");
-        Touches.Tap("MusicOff");
+        Touches.Tap("SoundOn");
+        Touches.Tap("MusicOn");
         Assert.True(PreviewLabs.CareerPrefs.GetBool("isSound", false));
         Assert.True(PreviewLabs.CareerPrefs.GetBool("isMusic", false));
 
@@ -327,8 +327,8 @@ public class MenuInGameTests
 
         Touches.Tap("Menu");
         Touches.Tap("Settings");
-        Touches.Tap("SoundOn");
-        Touches.Tap("MusicOn");
+        Touches.Tap("SoundOff");
+        Touches.Tap("MusicOff");
         Assert.False(sound.gamePlayEffectsSource.mute);
         Assert.False(sound.BackgroundSoundSource.mute);
         Assert.False(PreviewLabs.CareerPrefs.GetBool("isSound", true));

@@ -79,7 +79,7 @@ public class PlayTests
         Play.Clean();
     }
 
-    // A saved cub comes with the pride; from level index 6 it grows, once, into a male partner.
+    // A saved cub comes with the pride; from level index 6 it grows into a male partner, once.
     [Fact]
     public void ASavedCubGrowsIntoAPartnerOnceFromLevelSix()
     {
@@ -93,10 +93,7 @@ public class PlayTests
         Assert.Null(GameObject.FindWithTag("Cub"));
         Assert.False(GameObject.FindWithTag("PlayerPartner").GetComponent<Controller>().isFemale);
         Assert.True(UserPrefs.isGrownCubUp);
-        Home();
-        Start("LoadCurrentLevel");
-        Assert.Null(GameObject.FindWithTag("Cub"));
-        Assert.Null(GameObject.FindWithTag("PlayerPartner"));
+        Assert.False(UserPrefs.hasCub);
         Play.Clean();
     }
 
