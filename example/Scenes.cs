@@ -265,6 +265,17 @@ public static partial class Host
         Add<WoodLogController>(log);
         Add<Rigidbody>(log).isKinematic = true;
         Carcass(new Vector3(2, 0, -2));
+
+        // A second of each career goal, out of the electric attack's reach, for the levels that ask for two.
+        for (int i = 0; i < Kinds.Length; i++)
+        {
+            Enemy(Kinds[i], animals.transform, places[i] + new Vector3(150, 0, 0), Kinds[i] + "2");
+        }
+        Food("Milk2", new Vector3(147, 0, 3)).Milk = true;
+        Food("Meat2", new Vector3(153, 0, 3)).Meat = true;
+        Food("Food2", new Vector3(150, 0, -4)).Food = true;
+        Add<FindObject>(Trigger("Bone2", null, null, new Vector3(155, 0, -5))).Bone = true;
+        Add<FindObject>(Trigger("Bag2", null, null, new Vector3(145, 0, -5))).Bag = true;
     }
 
     static GameObject SpecialAttack(string id, Transform parent, ControllerUi ui)
@@ -476,9 +487,9 @@ public static partial class Host
 
     // ---- the world's animals and things ----
 
-    static GameObject Enemy(string kind, Transform parent, Vector3 at)
+    static GameObject Enemy(string kind, Transform parent, Vector3 at, string name = null)
     {
-        GameObject g = Obj(kind, parent, "Enemy", at);
+        GameObject g = Obj(name ?? kind, parent, "Enemy", at);
         Charactor c = Add<Charactor>(g);
         c.Health = 30;
         c.damge = 5;

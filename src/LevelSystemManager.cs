@@ -28,7 +28,7 @@ public class LevelSystemManager : MonoBehaviour
         LevelType.FightDalimationDog, LevelType.FightGermansphared, LevelType.EatMilk, LevelType.FindBone,
         LevelType.FightCat, LevelType.EatMeat, LevelType.FightBullDog, LevelType.FightGermansphared
     };
-    static int[] TargetCounts = { 1, 1, 1, 2, 1, 1, 2, 1, 1, 2, 2, 2, 3, 2, 2, 3, 2, 2, 3, 3, 3, 3, 3, 3 };
+    static int[] TargetCounts = { 1, 1, 1, 2, 1, 1, 2, 1, 1, 2, 2, 2, 2, 2, 2, 2, 2, 2, 2, 2, 2, 2, 2, 2 };
 
     public LevelType CurrentLevelType;
     public int TargetCount;

@@ -202,7 +202,7 @@ public class ActionTests
         Assert.True(HudShown());
         Touches.Tap("Mate");
         Touches.Wait(3.1f);
-        Assert.Single(Object.FindObjectsOfType<Transform>().Where(t => t.name == "Cub(Clone)"));
+        Assert.Single(Object.FindObjectsOfType<Transform>(), t => t.name == "Cub(Clone)");
         Play.Clean();
     }
 

@@ -64,10 +64,9 @@ public class MenuInGameTests
         Play.Career(2);
         Touches.Tap("Menu");
         Touches.Tap("Map");
-        Assert.Equal(1, Blips("MilkBlip"));
+        Assert.Equal(2, Blips("MilkBlip"));
         Assert.Equal(0, Blips("MeatBlip") + Blips("FoodBlip") + Blips("BonesBlip") + Blips("CatBlip"));
-        Transform milk = Play.Find("MapImage/MilkBlip(Clone)").transform;
-        Assert.Equal(new Vector3(347 / 700f * 1400, 253 / 500f * 1000, 0), milk.localPosition);
+        Assert.Contains(Object.FindObjectsOfType<Transform>(), t => t.name == "MilkBlip(Clone)" && t.localPosition == new Vector3(347 / 700f * 1400, 253 / 500f * 1000, 0));
         Vector3 dog = Play.Dog().transform.position;
         Assert.Equal(new Vector3((dog.x + 350) / 700 * 1400, (dog.z + 250) / 500 * 1000, 0), Play.Find("MapImage/PlayerBlip").transform.localPosition);
         Play.Clean();
@@ -79,14 +78,14 @@ public class MenuInGameTests
         Play.Free();
         Touches.Tap("Menu");
         Touches.Tap("Map");
-        Assert.Equal(1, Blips("MilkBlip"));
-        Assert.Equal(2, Blips("MeatBlip"));
-        Assert.Equal(1, Blips("FoodBlip"));
-        Assert.Equal(1, Blips("BonesBlip"));
-        Assert.Equal(1, Blips("GangsterBlip"));
-        Assert.Equal(1, Blips("CatBlip"));
-        Assert.Equal(1, Blips("DalmatianBlip"));
-        Assert.Equal(2, Blips("BulldogBlip"));
+        Assert.Equal(2, Blips("MilkBlip"));
+        Assert.Equal(3, Blips("MeatBlip"));
+        Assert.Equal(2, Blips("FoodBlip"));
+        Assert.Equal(2, Blips("BonesBlip"));
+        Assert.Equal(2, Blips("GangsterBlip"));
+        Assert.Equal(2, Blips("CatBlip"));
+        Assert.Equal(2, Blips("DalmatianBlip"));
+        Assert.Equal(4, Blips("BulldogBlip"));
         Play.Clean();
     }
 

@@ -190,8 +190,9 @@ public class ProgressTests
         Play.Career(24);
         LevelSystemManager goal = Play.Get<LevelSystemManager>("LevelManager");
         Assert.Equal(LevelSystemManager.LevelType.FightGermansphared, goal.CurrentLevelType);
-        goal.CurrentCount = goal.TargetCount - 1;
         Kill("GermanShephard");
+        Assert.Null(Play.PopUp());
+        Kill("GermanShephard2");
         Assert.Equal("LevelComplete(Clone)", Play.PopUp().name);
         Assert.False(Play.Find("LevelComplete(Clone)/Next").activeSelf);
         Assert.Equal(23, UserCareerPrefs.CurrentGameLevel);
