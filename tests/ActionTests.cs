@@ -14,32 +14,14 @@ public class ActionTests
         UserPrefs.IsTutorialFinished = UserCareerPrefs.IsTutorialFinished = UserCareerPrefs.isMenuTutorialFinished = true;
         UserPrefs.Save();
         UserCareerPrefs.Save();
-        Level(career);
-    }
-
-    static void Level(bool career)
-    {
-        Touches.Tap("Play");
-        Touches.Tap(career ? "CareerMode" : "FreeMode");
-        if (career)
-        {
-            Touches.Tap("1");
-        }
-        Touches.Tap("Card1/Play");
-        Touches.Wait(1.2f);
-        if (career)
-        {
-            Touches.Tap("Ok");
-        }
+        Play.Level(career);
     }
 
     // Home, then career level 1 again.
     static void Again()
     {
-        Touches.Tap("Menu");
-        Touches.Tap("Home");
-        Touches.Wait(6.1f);
-        Level(true);
+        Play.Home();
+        Play.Level(true);
     }
 
     // Backs up to the female rival and defeats it with three hits.

@@ -250,9 +250,8 @@ public class MenuInGameTests
         Assert.True(Play.Find("MenuTutorial").activeSelf);
         Touches.Tap("MenuTutorial");
         Assert.False(Play.Find("MenuTutorial").activeSelf);
-        Touches.Tap("Menu");
-        Touches.Tap("Home");
-        CareerLevelOne();
+        Play.Home();
+        Play.Level(true);
         Assert.False(Play.Find("MenuTutorial").activeSelf);
         Play.Clean();
     }
@@ -260,12 +259,7 @@ public class MenuInGameTests
     static void CareerLevelOne()
     {
         Touches.Wait(6.1f);
-        Touches.Tap("Play");
-        Touches.Tap("CareerMode");
-        Touches.Tap("1");
-        Touches.Tap("Card1/Play");
-        Touches.Wait(1.2f);
-        Touches.Tap("Ok");
+        Play.Level(true);
     }
 
     [Fact]

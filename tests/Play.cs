@@ -56,12 +56,7 @@ public static class Play
         UserCareerPrefs.CurrentGameLevel = level - 1;
         UserCareerPrefs.IsTutorialFinished = tutorialDone;
         UserCareerPrefs.Save();
-        Touches.Tap("Play");
-        Touches.Tap("CareerMode");
-        Touches.Tap(level.ToString());
-        Touches.Tap("Card1/Play");
-        Touches.Wait(1.2f);
-        Touches.Tap("Ok");
+        Level(true, level);
     }
 
     // Free mode with the first dog.
@@ -71,10 +66,32 @@ public static class Play
         UserCareerPrefs.IsTutorialFinished = true;
         UserPrefs.IsTutorialFinished = true;
         UserPrefs.isMenuTutorialFinished = true;
+        Level(false);
+    }
+
+    // From the main menu into a level with the first dog: in career, level n with its briefing closed.
+    public static void Level(bool career, int level = 1)
+    {
         Touches.Tap("Play");
-        Touches.Tap("FreeMode");
+        Touches.Tap(career ? "CareerMode" : "FreeMode");
+        if (career)
+        {
+            Touches.Tap(level.ToString());
+        }
         Touches.Tap("Card1/Play");
         Touches.Wait(1.2f);
+        if (career)
+        {
+            Touches.Tap("Ok");
+        }
+    }
+
+    // From a level back to the main menu, past the splash.
+    public static void Home()
+    {
+        Touches.Tap("Menu");
+        Touches.Tap("Home");
+        Touches.Wait(6.1f);
     }
 
     public static GameObject Find(string path)

@@ -8,33 +8,13 @@ using Xunit;
 
 public class PlayTests
 {
-    // From the main menu into a level with the first dog: "FreeMode", or "LoadCurrentLevel" (career, briefing closed).
-    static void Start(string mode)
-    {
-        Touches.Tap("Play");
-        Touches.Tap(mode);
-        Touches.Tap("Card1/Play");
-        Touches.Wait(1.2f);
-        if (mode != "FreeMode")
-        {
-            Touches.Tap("Ok");
-        }
-    }
-
     // A level started on values saved at the menu.
-    static void With(string mode, Action saved)
+    static void With(bool career, Action saved)
     {
         Play.Menu();
         saved();
         UserPrefs.Save();
-        Start(mode);
-    }
-
-    static void Home()
-    {
-        Touches.Tap("Menu");
-        Touches.Tap("Home");
-        Touches.Wait(6.1f);
+        Play.Level(career);
     }
 
     static Animator Anim(Component c)
@@ -70,8 +50,8 @@ public class PlayTests
         Touches.Enter("RivalDog");
         Touches.Tap("JoinClan");
         Assert.Equal(2, UserPrefs.PlayerRecord.Count);
-        Home();
-        Start("LoadCurrentLevel");
+        Play.Home();
+        Play.Level(true);
         GameObject partner = GameObject.FindWithTag("PlayerPartner");
         Assert.True(partner.GetComponent<Controller>().isFemale);
         Assert.Equal(new Vector3(0, 0, -2.5f), partner.transform.position);
@@ -83,13 +63,13 @@ public class PlayTests
     [Fact]
     public void ASavedCubGrowsIntoAPartnerOnceFromLevelSix()
     {
-        With("LoadCurrentLevel", () => { UserPrefs.hasCub = true; UserPrefs.CurrentLevel = 5; });
+        With(true, () => { UserPrefs.hasCub = true; UserPrefs.CurrentLevel = 5; });
         Assert.True(GameObject.FindWithTag("Cub"));
         Assert.Null(GameObject.FindWithTag("PlayerPartner"));
         UserPrefs.CurrentLevel = 6;
         UserPrefs.Save();
-        Home();
-        Start("LoadCurrentLevel");
+        Play.Home();
+        Play.Level(true);
         Assert.Null(GameObject.FindWithTag("Cub"));
         Assert.False(GameObject.FindWithTag("PlayerPartner").GetComponent<Controller>().isFemale);
         Assert.True(UserPrefs.isGrownCubUp);
@@ -256,7 +236,7 @@ public class PlayTests
     [Fact]
     public void PowerAttackMarksTheEnemyForASlowPounceAndALockedButtonOffersBuy()
     {
-        With("FreeMode", () => UserPrefs.QuestData = "2,1,0,1,0,1");
+        With(false, () => UserPrefs.QuestData = "2,1,0,1,0,1");
         Charactor bull = Play.Get<Charactor>("BullDog");
         Touches.Tap("PowerAttack");
         Assert.Equal(1, UserPrefs.PowerAttack);
@@ -323,7 +303,7 @@ public class PlayTests
     [Fact]
     public void BuyingAnAttackShortOfGemsOffersShortOfCoins()
     {
-        With("FreeMode", () => UserPrefs.ElectricAttack = 0);
+        With(false, () => UserPrefs.ElectricAttack = 0);
         Assert.False(Play.Get<Button>("ElectricAttack").interactable);
         Touches.Tap("ElectricAttack");
         Assert.Equal("Buy Electric Attack for 10 Gems", Play.Get<Text>("Buy(Clone)/Text").text);
