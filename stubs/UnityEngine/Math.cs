@@ -287,6 +287,11 @@ namespace UnityEngine
         }
 
         internal static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
+
+        public override string ToString()
+        {
+            return string.Format(CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
+        }
     }
 
     public struct Rect
