@@ -1,6 +1,7 @@
 // Host component: one entry of a button's onClick, which Unity keeps as editor data. Target is the
 // component or GameObject the button calls, Method the handler, Argument its one argument as text.
-// A button with several entries has several OnClick components, called in order.
+// A button with several entries has several OnClick components, called in order. Method
+// "Instantiate" makes a copy of the prefab that Target holds, as a spawner the editor wires would.
 using System;
 using System.Globalization;
 using System.Reflection;
@@ -15,6 +16,11 @@ public class OnClick : MonoBehaviour
 
     public void Click()
     {
+        if (Method == "Instantiate")
+        {
+            Instantiate(Target);
+            return;
+        }
         int count = string.IsNullOrEmpty(Argument) ? 0 : 1;
         foreach (MethodInfo m in Target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public))
         {

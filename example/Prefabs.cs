@@ -22,6 +22,8 @@ public static partial class Host
             EngineHost.RegisterPrefab("Effects/" + effect, () => Obj(effect));
         }
 
+        // The rate ask, made anew by each touch on the main menu's RateUs.
+        EngineHost.RegisterPrefab("UI/RatePopUp", () => Popup("RatePopUp", null, "Yes", "Later", "No").gameObject);
         EngineHost.RegisterPrefab("UI/Main Menu", MainMenuScreen);
         EngineHost.RegisterPrefab("UI/ModeSelection", ModeSelectionScreen);
         EngineHost.RegisterPrefab("UI/LevelSelection", LevelSelectionScreen);
@@ -40,6 +42,8 @@ public static partial class Host
             p.revive = true;
             return p.gameObject;
         });
+        // Opened by GameManager when the game goes to the background during play.
+        EngineHost.RegisterPrefab("UI/Pause", () => Popup("Pause", null, "Resume").gameObject);
         EngineHost.RegisterPrefab("UI/ShortOfCoins", () => Popup("ShortOfCoins", null, "OK", "BuyGems").gameObject);
         EngineHost.RegisterPrefab("UI/SkipLevel", () => Popup("SkipLevel", null, "CoinUnlock", "OK").gameObject);
         EngineHost.RegisterPrefab("UI/LevelUnlock", () => Popup("LevelUnlock", null, "OpenCoinPanel", "VideoUnlock", "OK").gameObject);
@@ -177,8 +181,7 @@ public static partial class Host
         {
             Button(id, g.transform, menu, "MainMenuButtonPress", id);
         }
-        GameObject rate = Off(Popup("RatePopUp", g.transform, "Yes", "Later", "No").gameObject);
-        Button("RateUs", g.transform, rate, "SetActive", "true");
+        Button("RateUs", g.transform, Resources.Load("UI/RatePopUp"), "Instantiate");
         return g;
     }
 

@@ -223,8 +223,6 @@ public static partial class Host
         // The menu's Start is called on each opening (as PopUp "BuyGems" does): it pauses and picks a tab.
         GameObject menuButton = Button("Menu", hud.transform, menu, "SetActive", "true");
         Click(menuButton, menu.GetComponent<MainMenu>(), "Start");
-        GameObject pause = Off(Popup("PausePopUp", null, "Resume").gameObject);
-        Button("Pause", hud.transform, pause, "SetActive", "true");
 
         UIReferenceManager refs = Add<UIReferenceManager>(Obj("UIReferenceManager"));
         refs.Buttons = buttons.ToArray();
@@ -253,7 +251,9 @@ public static partial class Host
         FindObject bag = Add<FindObject>(Trigger("Bag", null, null, new Vector3(-5, 0, -5)));
         bag.Bag = true;
         bag.GangsterBag = Obj("GangsterBag", null, null, new Vector3(-5, 0, -5));
-        Add<DenScript>(Trigger("Den", null, "DenArea", new Vector3(0, 0, -15)));
+        DenScript den = Add<DenScript>(Trigger("Den", null, "DenArea", new Vector3(0, 0, -15)));
+        den.DenID = "1";
+        den.DenName = "Old Yard";
         Trigger("SneakArea", null, "SneakArea", new Vector3(8, 0, 0));
         Trigger("PowerAttackPickup", null, "PowerAttack", new Vector3(-8, 0, 0));
         Trigger("ElectricAttackPickup", null, "ElectricAttack", new Vector3(0, 0, 8));
@@ -495,6 +495,8 @@ public static partial class Host
         c.damge = 5;
         c.speed = 3;
         c.WalkAreaName = kind + "Area";
+        // The Dalmatian carries one health pack: it dies only when its health empties twice.
+        c.HealthPack = kind == "Dalmatian" ? 1 : 0;
         Add<BehaviorTree>(g);
         Add<Animator>(g);
         Add<NavMeshAgent>(g);

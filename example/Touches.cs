@@ -41,6 +41,12 @@ public static class Touches
                 case "exit": Pair(rest, Exit); break;
                 case "wait": Wait(Number(words[1])); break;
                 case "show": Console.WriteLine(Show(rest)); break;
+                case "away": Away(Number(words[1])); break;
+                case "bite": Bite(rest); break;
+                case "type": Type(words[1], string.Join(" ", words.Skip(2))); break;
+                case "colour": Colour(Number(words[1]), Number(words[2]), Number(words[3])); break;
+                case "reward": Reward(int.Parse(words[1], CultureInfo.InvariantCulture)); break;
+                case "purchase": Console.WriteLine(Purchase(rest)); break;
                 default: throw new ArgumentException("unknown word " + words[0]);
             }
         }
@@ -198,6 +204,70 @@ public static class Touches
         {
             Frame();
         }
+    }
+
+    // ---- what others outside the game do ----
+
+    // The phone sends the game to the background for that long and brings it back.
+    public static void Away(float seconds)
+    {
+        Pause(true);
+        Wait(seconds);
+        Pause(false);
+        Frame();
+    }
+
+    static void Pause(bool pause)
+    {
+        foreach (Transform t in Object.FindObjectsOfType<Transform>())
+        {
+            t.gameObject.SendMessage("OnApplicationPause", pause);
+        }
+    }
+
+    // The enemy's behaviour tree attacks once, as its attack task calls it.
+    public static void Bite(string enemy)
+    {
+        Find(enemy, false).GetComponent<Charactor>().Attack();
+        Frame();
+    }
+
+    // The keyboard types the text into the field.
+    public static void Type(string field, string text)
+    {
+        Find(field, false).GetComponent<InputField>().text = text;
+        Frame();
+    }
+
+    // The Customization tab's colour picker (values 0 to 1) colours the leader through its card.
+    public static void Colour(float r, float g, float b)
+    {
+        if (!GameObject.Find("CustomizationPanel"))
+        {
+            throw new InvalidOperationException("the Customization tab is not open");
+        }
+        GameObject leader = GameObject.FindWithTag("Player");
+        Object.FindObjectsOfType<PlayerHealthSystem>().First(p => p.StatsOf == leader).color = new Color(r, g, b, 1);
+        Frame();
+    }
+
+    // The ad service grants a reward.
+    public static void Reward(int quantity)
+    {
+        PlayhavenManager.ReportReward(new PlayhavenReward { quantity = quantity });
+        Frame();
+    }
+
+    // The ad service asks for a purchase; the answer is billing's.
+    public static string Purchase(string sku)
+    {
+        string answer = "billing gave no answer";
+        Action<string> failed = m => answer = m;
+        GoogleIABManager.purchaseFailedEvent += failed;
+        PlayhavenManager.ReportPurchase(new PlayhavenPurchase { productIdentifier = sku });
+        GoogleIABManager.purchaseFailedEvent -= failed;
+        Frame();
+        return answer;
     }
 
     // One frame, then the stays of the contacts that last (a destroyed object leaves them).

@@ -88,7 +88,7 @@ public class AdsManager : SingletonForScripts<AdsManager>
 
 	private void ShowGamePlayAds()
 	{
-		if (SessionAdsTimer == 0.0 && SingletonForScripts<GameManager>.Instance.GetCurrentGameState() == GameManager.GameState.GamePlay)
+		if (SessionAdsTimer <= 0.0 && SingletonForScripts<GameManager>.Instance.GetCurrentGameState() == GameManager.GameState.GamePlay)
 		{
 			// Clearing Ads_status lets the DisplayAd call 5 seconds later start a new 180-second
 			// cycle.

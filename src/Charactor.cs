@@ -314,6 +314,7 @@ public class Charactor : Animal
     {
         if (IsDeath)
             return;
+        Update_IncreaseHelath();
     }
     public void Start_Helath()
     {

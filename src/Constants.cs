@@ -8,7 +8,9 @@ public class Constants
     public static int PlayerRunSpeed = 5;
     public static int PlayerStart_Vitality = 10;
     public static int MaxPartnerCount = 2;
-    public static float IncreaseEnemyHealthBy = 10f;
+    // A tenth of it is the enemy's regeneration interval in seconds, longer than the one second between
+    // hits, so an enemy heals only once it is left alone.
+    public static float IncreaseEnemyHealthBy = 20f;
     public static int XpKillAnimal = 50;
     public static int XpSleep = 30;
     public static int XpMarkArea = 20;

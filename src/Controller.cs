@@ -265,7 +265,9 @@ public class Controller : Animal
 	void setHelathForAll()
 	{
         PlayerHealth = PlayerStats.PlayerStatsHandler;
-        PlayerHealth.setHealth(getHealth(),Health);
+        // A free-mode cub's card is not bound to it.
+        if (PlayerHealth)
+            PlayerHealth.setHealth(getHealth(),Health);
 	}
 
     void FixedUpdate()

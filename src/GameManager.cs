@@ -37,6 +37,23 @@ public class GameManager : SingletonForScripts<GameManager>
     {
         base.Awake();
         DontDestroyOnLoad(gameObject);
+        // LoadCurrentLevel plays the saved current career level until another is chosen.
+        UserCareerPrefs.Load();
+        CurrentCareerLevel = UserCareerPrefs.CurrentGameLevel;
+    }
+
+    /// <summary>
+    /// Sent to the background during gameplay with no popup open, the game pauses: time stops, the
+    /// sound is muted and the pause popup waits for Resume.
+    /// </summary>
+    void OnApplicationPause(bool pause)
+    {
+        if (pause && CurrentGameState == GameState.GamePlay && !GameObject.FindWithTag("PopUp"))
+        {
+            Time.timeScale = 0;
+            SingletonForScripts<SoundManager>.Instance.MuteMusicForPause();
+            Instantiate(Resources.Load("UI/Pause"));
+        }
     }
 
     public GameState GetCurrentGameState()

@@ -56,6 +56,16 @@ public class PlayerStatsSystem : MonoBehaviour
     {
         if (!isCub)
         {
+            Update_descreaseThirst();
+            Update_descreaseHunger();
+            PlayerStatsHandler.setSpeed(CurrentSpeedStamina, MaxSpeedStamina);
+            PlayerStatsHandler.setHunger(CurrentHunger, MaxHunger);
+            PlayerStatsHandler.setThirst(CurrentThirst, MaxThirst);
+            // A dog already dead is not checked again, so its death offers one Revive.
+            if (!GetComponent<Controller>().IsDeath)
+            {
+                CheckDeath();
+            }
         }
     }
 
@@ -109,6 +119,8 @@ public class PlayerStatsSystem : MonoBehaviour
         PlayerStatsHandler.setSpeed(CurrentSpeedStamina, MaxSpeedStamina);
         PlayerStatsHandler.setHunger(CurrentHunger, MaxHunger);
         PlayerStatsHandler.setThirst(CurrentThirst, MaxThirst);
+        Start_Thirst();
+        Start_Hunger();
     }
 
     public float getCurrentStamina()

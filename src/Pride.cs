@@ -11,6 +11,8 @@ public class Pride : MonoBehaviour
     void OnEnable()
     {
         LoadPrideData = GameObject.FindWithTag("LevelManager").GetComponent<PlyerSaveData>();
+        // Rebuilt on each opening, so a removed member or a new leader shows as it is now.
+        LoadPrideData.SetPride();
         SetData();
     }
     void SetData()

@@ -164,14 +164,19 @@ public class ActionTests
         Play.Clean();
     }
 
+    // The den marked in one level is saved and still owned at the next level start, where the pair mates.
     [Fact]
     public void MatingWithTheFemalePartnerInTheOwnDenMakesOneCubEver()
     {
         Begin(true);
-        GameObject partner = Partner();
+        Partner();
         Touches.Enter("Den");
         Touches.Tap("Pee");
-        Touches.Wait(3.1f);
+        Assert.Equal("1+1|Old Yard|True|0_", PreviewLabs.PlayerPrefs.GetString("DenRecord", ""));
+        Again();
+        Assert.True(Play.Get<DenScript>("Den").OwnDen);
+        GameObject partner = GameObject.FindWithTag("PlayerPartner");
+        Touches.Enter("Den");
         Touches.Enter(partner.name, "Kimba");
         Assert.True(Play.Shown("Mate"));
         Touches.Tap("Mate");
@@ -220,11 +225,15 @@ public class ActionTests
         Assert.Contains(UserPrefs.PlayerRecord.Values.Cast<string>(), r => r.Contains("|" + partner.name + "|F|"));
         Touches.Tap("Remove");
         Assert.Equal("PlayerPartnerUnJoined", partner.tag);
+        Touches.Tap("Menu");
+        Touches.Tap("Pride");
+        Assert.Equal(0.25f, Play.Get<CanvasGroup>("PridePanel/Member2").alpha);
+        Touches.Tap("ExitMenu");
         Touches.Enter(partner.name);
         Touches.Tap("JoinClan");
         Assert.Equal("PlayerPartner", partner.tag);
         Assert.Contains(partner.name, Constants.Lion_Names);
-        Play.Get<InputField>("NameField").text = "Max";
+        Touches.Type("NameField", "Max");
         Touches.Tap("Rename");
         Assert.Equal("Max", partner.name);
         Assert.Contains(UserPrefs.PlayerRecord.Values.Cast<string>(), r => r.Contains("|Max|F|"));
@@ -232,6 +241,9 @@ public class ActionTests
         Touches.Tap("Player1(Clone)");
         Assert.Equal("Player", partner.tag);
         Assert.Equal("PlayerPartner", dog.tag);
+        Touches.Tap("Menu");
+        Touches.Tap("Pride");
+        Assert.Equal("Max", Play.Get<Text>("PridePanel/Member1/Name").text);
         Play.Clean();
     }
 

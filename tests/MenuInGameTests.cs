@@ -41,13 +41,19 @@ public class MenuInGameTests
         Assert.Equal(1f, Hud().alpha);
         Assert.Equal(1f, Time.timeScale);
 
-        Touches.Tap("Pause");
-        Assert.True(Play.Find("PausePopUp").activeSelf);
-        Assert.Equal(0f, Hud().alpha);
-        Touches.Tap("Resume");
-        Assert.Null(Play.PopUp());
-        Assert.Equal(1f, Hud().alpha);
-        Assert.Equal(1f, Time.timeScale);
+        // Sent to the background twice, the game opens one pause popup; Resume goes on, and the next time too.
+        for (int i = 0; i < 2; i++)
+        {
+            Touches.Away(1);
+            Touches.Away(1);
+            Assert.Equal("Pause(Clone)", Assert.Single(GameObject.FindGameObjectsWithTag("PopUp")).name);
+            Assert.Equal(0f, Time.timeScale);
+            Assert.Equal(0f, Hud().alpha);
+            Touches.Tap("Resume");
+            Assert.Null(Play.PopUp());
+            Assert.Equal(1f, Hud().alpha);
+            Assert.Equal(1f, Time.timeScale);
+        }
 
         Touches.Tap("Menu");
         Touches.Tap("Home");
@@ -55,6 +61,8 @@ public class MenuInGameTests
         Assert.Equal(GameManager.GameState.MAINMENU, SingletonForScripts<GameManager>.Instance.GetCurrentGameState());
         Assert.NotNull(Object.FindObjectOfType<initManager>());
         Assert.Null(GameObject.FindWithTag("Player"));
+        Touches.Away(1);
+        Assert.Null(Play.PopUp());
         Play.Clean();
     }
 
@@ -272,11 +280,9 @@ public class MenuInGameTests
         Assert.True(sound.gamePlayEffectsSource.isPlaying);
         Assert.StartsWith("Attack", sound.gamePlayEffectsSource.clip.name);
 
-        // Nothing in the scripts calls it: the pause button's editor data would.
-        sound.MuteMusicForPause();
+        Touches.Away(1);
         Assert.True(sound.BackgroundSoundSource.mute);
         Assert.True(sound.EffectsSource.mute);
-        Touches.Tap("Pause");
         Touches.Tap("Resume");
         Assert.False(sound.BackgroundSoundSource.mute);
         Assert.False(sound.EffectsSource.mute);
@@ -312,8 +318,7 @@ public class MenuInGameTests
         CareerLevelOne();
         Touches.Wait(2);
         Assert.True(sound.gamePlayEffectsSource.mute);
-        sound.MuteMusicForPause();
-        Touches.Tap("Pause");
+        Touches.Away(1);
         Touches.Tap("Resume");
         Assert.True(sound.BackgroundSoundSource.mute);
         Assert.True(sound.gamePlayEffectsSource.mute);
@@ -337,9 +342,9 @@ public class MenuInGameTests
         Touches.Tap("Menu");
         Touches.Tap("Customization");
         Assert.True(colorCamera.activeSelf);
-        // The Customization tab's colour picker sets it.
-        Object.FindObjectsOfType<PlayerHealthSystem>().First(p => p.StatsOf == Play.Dog().gameObject).color = new Color(1, 0, 0, 1);
+        Touches.Colour(1, 0, 0);
         Assert.Equal(new Color(1, 0, 0, 1), Play.Dog().transform.FindChild("wolf_Wolf_polySurface1").GetComponent<SkinnedMeshRenderer>().material.color);
+        Assert.Contains("color=RGBA(1.000, 0.000, 0.000, 1.000)", Touches.Show("Player1(Clone)"));
         Touches.Tap("ExitMenu");
         Assert.False(colorCamera.activeSelf);
         Play.Clean();

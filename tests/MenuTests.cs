@@ -215,7 +215,10 @@ public class MenuTests
     {
         Play.Menu();
         Touches.Tap("RateUs");
-        Assert.Equal("RatePopUp", Play.PopUp().name);
+        Touches.Tap("Later");
+        Assert.Null(Play.PopUp());
+        Touches.Tap("RateUs");
+        Assert.Equal("RatePopUp(Clone)", Play.PopUp().name);
         Touches.Tap("Yes");
         Touches.Tap("Star4");
         Assert.True(Play.Find("Star4/On").activeSelf);
@@ -255,18 +258,12 @@ public class MenuTests
         Assert.Equal(MoPubManager.INTERSTITIAL_STATES.LOADING, MoPubManager.INTERSTITIAL_AD_STATE);
         Touches.Wait(1.1f);
         Assert.Equal(MoPubManager.INTERSTITIAL_STATES.LOADED, MoPubManager.INTERSTITIAL_AD_STATE);
-        PlayhavenManager.ReportReward(new PlayhavenReward { quantity = 10 });
+        Touches.Reward(10);
         Assert.Equal(15, PreviewLabs.CareerPrefs.GetInt("Gems", 0));
-        string failure = null;
-        GoogleIABManager.purchaseFailedEvent += m => failure = m;
-        PlayhavenManager.ReportPurchase(new PlayhavenPurchase { productIdentifier = "gems_100" });
-        Assert.Contains("gems_100", failure);
+        Assert.Equal("Purchase of gems_100 was not paid", Touches.Purchase("gems_100"));
         Assert.Equal(15, UserCareerPrefs.Gems);
-        GameObject manager = GameObject.FindWithTag("Manager");
-        // Unity sends OnApplicationPause when the app goes to the background and comes back.
-        manager.SendMessage("OnApplicationPause", true);
-        Touches.Wait(181);
-        manager.SendMessage("OnApplicationPause", false);
+        Touches.Away(181);
+        Assert.Null(Play.PopUp());
         Assert.Contains("content request game_resume", log.ToString());
         UserPrefs.PowerAttack = 0;
         UserPrefs.Save();
@@ -290,6 +287,39 @@ public class MenuTests
         Assert.Equal(MoPubManager.INTERSTITIAL_STATES.DISPLAYED, MoPubManager.INTERSTITIAL_AD_STATE);
         Assert.True(PreviewLabs.PlayerPrefs.GetBool("isIgnoreAds"));
         System.Console.SetOut(console);
+        Play.Clean();
+    }
+
+    // The 180 s gameplay check that comes in the menu counts on, and the ad shows on the return to play.
+    [Fact]
+    public void AGameplayAdDueWhileInTheMenuShowsBackInPlay()
+    {
+        Play.Free();
+        Play.Home();
+        Touches.Wait(200);
+        Assert.Equal(MoPubManager.INTERSTITIAL_STATES.LOADED, MoPubManager.INTERSTITIAL_AD_STATE);
+        Play.Level(false);
+        Assert.Equal(MoPubManager.INTERSTITIAL_STATES.DISPLAYED, MoPubManager.INTERSTITIAL_AD_STATE);
+        Play.Clean();
+    }
+
+    // A new launch starts LoadCurrentLevel at the saved current career level.
+    [Fact]
+    public void LoadCurrentLevelAfterALaunchPlaysTheSavedCurrentLevel()
+    {
+        Play.Menu();
+        UserCareerPrefs.CurrentGameLevel = 2;
+        UserCareerPrefs.Save();
+        UserCareerPrefs.CurrentGameLevel = 0;
+        EngineHost.Reset();
+        Host.Start();
+        Touches.Wait(6.1f);
+        Touches.Tap("Play");
+        Touches.Tap("LoadCurrentLevel");
+        Touches.Tap("Card1/Play");
+        Touches.Wait(1.2f);
+        Assert.Equal(2, SingletonForScripts<GameManager>.Instance.CurrentCareerLevel);
+        Assert.Equal(LevelSystemManager.LevelType.FightCat, Play.Get<LevelSystemManager>("LevelManager").CurrentLevelType);
         Play.Clean();
     }
 

@@ -96,12 +96,14 @@ public class PlayTests
         Touches.Wait(2);
         Assert.Equal(1f, Anim(dog).GetFloat("Walk"));
         Assert.InRange(stats.CurrentSpeedStamina, 9.5f, 9.7f);
+        Assert.Equal(stats.CurrentSpeedStamina, stats.PlayerStatsHandler.CurrentSpeed);
         Assert.Equal("sprint-p", Play.Get<Image>("Sprint").sprite.name);
         Touches.Tap("Sprint");
         Touches.Move(0, 0);
         Assert.True(touch.enabled);
         Touches.Wait(1.2f);
         Assert.Equal(10, stats.CurrentSpeedStamina);
+        Assert.Equal(10, stats.PlayerStatsHandler.CurrentSpeed);
 
         Touches.Enter("SneakArea");
         Assert.True(Play.Shown("Sneak"));
@@ -137,7 +139,8 @@ public class PlayTests
             Touches.Key(KeyCode.Space);
         }
         Assert.True(rival.IsDeath);
-        Assert.Equal(20, bull.getHealth());
+        // Left alone after its hit, the bull dog regains 0.01 every 2 s.
+        Assert.Equal(20.02f, bull.getHealth(), 4);
         Assert.InRange(UserPrefs.CurrentLevelXP, 50 + 12, 50 + 24);
         Touches.Enter("RivalDog");
         Touches.Tap("JoinClan");
@@ -149,13 +152,12 @@ public class PlayTests
         Controller partner = GameObject.FindWithTag("PlayerPartner").GetComponent<Controller>();
         Assert.Same(bull.gameObject, partner.PartnerAI.GetVariable("EnemyTarget").GetValue());
 
-        // The bull dog's behaviour tree would call its Attack.
-        bull.Attack();
+        Touches.Bite("BullDog");
         Assert.Equal(95, dog.GetComponent<PlayerStatsSystem>().PlayerStatsHandler.CurrentHealth);
         Assert.Equal(0.95f, Play.Get<PlayerSelectionSystem>("FreeModeUI/TopStats").Health.fillAmount, 3);
         for (int i = 0; i < 19; i++)
         {
-            bull.Attack();
+            Touches.Bite("BullDog");
         }
         Assert.True(dog.IsDeath);
         Assert.Equal("Player", partner.tag);
@@ -163,30 +165,29 @@ public class PlayTests
         Play.Clean();
     }
 
-    // A health pack refills the enemy's health in place of its death; with none left it dies.
+    // The Dalmatian's health pack refills its health in place of its death; with none left it dies.
     [Fact]
     public void AHealthPackRefillsTheEnemyInsteadOfDying()
     {
         Play.Free();
-        Charactor bull = Play.Get<Charactor>("BullDog");
-        // The inspector's HealthPack, copied by Start as the editor data would set it.
-        bull.setHealthPack(bull.HealthPack = 1);
+        Charactor dalmatian = Play.Get<Charactor>("Dalmatian");
+        Play.Dog().transform.position = dalmatian.transform.position + new Vector3(0, 0, 1.5f);
         for (int i = 0; i < 3; i++)
         {
             Touches.Tap("Attack");
             Touches.Wait(1.1f);
         }
-        Assert.False(bull.IsDeath);
-        Assert.Equal(30, bull.getHealth());
-        Assert.Equal(0, bull.getHealthPack());
+        Assert.False(dalmatian.IsDeath);
+        Assert.Equal(30, dalmatian.getHealth());
+        Assert.Equal(0, dalmatian.getHealthPack());
         for (int i = 0; i < 3; i++)
         {
             Touches.Tap("Attack");
             Touches.Wait(1.1f);
         }
-        Assert.True(bull.IsDeath);
+        Assert.True(dalmatian.IsDeath);
         Touches.Wait(8);
-        Assert.True(bull == null);
+        Assert.True(dalmatian == null);
         Play.Clean();
     }
 
@@ -202,8 +203,7 @@ public class PlayTests
         Controller dog = Play.Dog();
         for (int i = 0; i < 20; i++)
         {
-            // Its behaviour tree would call this.
-            bull.Attack();
+            Touches.Bite("BullDog");
         }
         Assert.True(dog.IsDeath);
         Assert.Equal("Untagged", dog.tag);
@@ -212,6 +212,39 @@ public class PlayTests
         Touches.Wait(0.2f);
         Assert.Equal("Revive(Clone)", Play.PopUp().name);
         Assert.True(Play.Get<LevelSystemManager>("LevelManager").EndOfTimmer);
+        Play.Clean();
+    }
+
+    // Hunger and thirst drain on their timers onto the card; starving, the dog dies once and one Revive shows.
+    [Fact]
+    public void HungerAndThirstFallOnTheCardAndAStarvingDogIsOfferedReviveOnce()
+    {
+        Play.Career(1);
+        PlayerStatsSystem stats = Play.Dog().GetComponent<PlayerStatsSystem>();
+        Touches.Wait(6);
+        Assert.InRange(stats.PlayerStatsHandler.CurrentHunger, 9.98f, 9.995f);
+        Assert.InRange(stats.PlayerStatsHandler.CurrentThirst, 9.96f, 9.98f);
+        stats.CurrentHunger = 0.01f;
+        Touches.Wait(3.1f);
+        Assert.True(Play.Dog().IsDeath);
+        Assert.Equal(0, stats.PlayerStatsHandler.CurrentHealth);
+        Touches.Wait(3.1f);
+        Assert.Equal("Revive(Clone)", Assert.Single(GameObject.FindGameObjectsWithTag("PopUp")).name);
+        Touches.Tap("WatchVideo");
+        Touches.Wait(2.1f);
+        Assert.Null(Play.PopUp());
+        Assert.False(Play.Dog().IsDeath);
+        Assert.Equal(10, stats.CurrentHunger);
+        Play.Clean();
+    }
+
+    // In free mode a cub's card is not bound to it: its start does not throw.
+    [Fact]
+    public void AFreeModeCubStartsWithoutABoundCard()
+    {
+        With(false, () => UserPrefs.hasCub = true);
+        Touches.Wait(1);
+        Assert.True(GameObject.FindWithTag("Cub"));
         Play.Clean();
     }
 

@@ -101,13 +101,12 @@ public class ProgressTests
         Touches.Release("Dig");
     }
 
-    // The leader dies alone: the enemy's behaviour tree calls Charactor.Attack.
+    // The leader dies alone, bitten by the bull dog.
     static void Die()
     {
-        Charactor bull = Play.Get<Charactor>("BullDog");
         while (GameObject.FindWithTag("Player"))
         {
-            bull.Attack();
+            Touches.Bite("BullDog");
         }
         Touches.Wait(4.1f);
     }
