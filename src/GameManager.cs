@@ -48,7 +48,7 @@ public class GameManager : SingletonForScripts<GameManager>
     /// </summary>
     void OnApplicationPause(bool pause)
     {
-        if (pause && CurrentGameState == GameState.GamePlay && !GameObject.FindWithTag("PopUp"))
+        if (pause && CurrentGameState == GameState.GamePlay && !GameObject.FindWithTag("PopUp") && Time.timeScale > 0)
         {
             Time.timeScale = 0;
             SingletonForScripts<SoundManager>.Instance.MuteMusicForPause();

@@ -36,6 +36,10 @@ public class MenuInGameTests
             Assert.Equal(tab + "-p", Play.Get<Image>("InGameMenu/" + tab).sprite.name);
             Assert.All(Tabs.Where(t => t != tab), t => Assert.Equal(t + "-up", Play.Get<Image>("InGameMenu/" + t).sprite.name));
         }
+        // The open menu already holds the game: sent away, no pause popup comes over it and time stays stopped.
+        Touches.Away(1);
+        Assert.Null(Play.PopUp());
+        Assert.Equal(0f, Time.timeScale);
         Touches.Tap("ExitMenu");
         Assert.False(Play.Find("InGameMenu").activeSelf);
         Assert.Equal(1f, Hud().alpha);
