@@ -162,7 +162,8 @@ public class Charactor : Animal
                     IsDeath = true;
                     if (SingletonForScripts<GameManager>.Instance.CurrentModeSelected == GameManager.GameMode.AdventureMode)
                     {
-                        levelManager.IncreaseInXp(Constants.XpKillAnimal);
+                        if (levelManager)
+                            levelManager.IncreaseInXp(Constants.XpKillAnimal);
                         QuestKillDataSend();
                     }
                     if (SingletonForScripts<GameManager>.Instance.CurrentModeSelected == GameManager.GameMode.CareerMode)
@@ -224,7 +225,9 @@ public class Charactor : Animal
         PlaySound();
         Start_Helath();
         setHealth(getHealth() - damageAmount);
-        levelManager.IncreaseInXp(Random.Range(3, 7));
+        // As with a normal hit, XP is paid only in AdventureMode, for a non-human, with a level manager.
+        if (SingletonForScripts<GameManager>.Instance.CurrentModeSelected == GameManager.GameMode.AdventureMode && !Human && levelManager)
+            levelManager.IncreaseInXp(Random.Range(3, 7));
 
         if (HealthSystem)
         {
@@ -241,7 +244,8 @@ public class Charactor : Animal
             if (!IsDeath)
             {
                 IsDeath = true;
-                levelManager.IncreaseInXp(Constants.XpKillAnimal);
+                if (SingletonForScripts<GameManager>.Instance.CurrentModeSelected == GameManager.GameMode.AdventureMode && levelManager)
+                    levelManager.IncreaseInXp(Constants.XpKillAnimal);
                 QuestKillDataSend();
                 Invoke("initNewAndDestroyOld", 4);
                 Destroy(HealthSystem);
@@ -267,9 +271,9 @@ public class Charactor : Animal
     #endregion
 
     /// <summary>
-    /// This respawns by name. After "(Clone)" is stripped, the name must match both a scene object
-    /// "&lt;name&gt;Area" and a prefab under WolfPrefabsRagdoll. If there is no such area, nothing
-    /// spawns.
+    /// This respawns by name, then destroys the dead one. After "(Clone)" is stripped, the name must
+    /// match both a scene object "&lt;name&gt;Area" and a prefab under WolfPrefabsRagdoll. If there is
+    /// no such area, nothing spawns.
     /// </summary>
     void initNewAndDestroyOld()
     {
@@ -283,8 +287,7 @@ public class Charactor : Animal
             // and prefab when it respawns.
             GO.gameObject.name = gameObject.name.Replace("(Clone)", string.Empty);
         }
-        
-            
+        Destroy(gameObject);
     }
    public void ResetHit()
     {
@@ -378,8 +381,9 @@ public class Charactor : Animal
             GameObject GO = Instantiate(Resources.Load("WolfPrefabsRagdoll/WolfMalePartner"), transform.position, transform.rotation) as GameObject;
             GO.GetComponent<Controller>().Name = CharactorName;
             GO.gameObject.name = CharactorName;
-            // The key is the old object's name plus a random suffix from 1 to 14.
-            GO.GetComponent<Controller>().DataKey = gameObject.name + UnityEngine.Random.Range(1, 15);
+            // The key is the old object's name plus a unique suffix, so recruits of the same name keep
+            // their own records.
+            GO.GetComponent<Controller>().DataKey = gameObject.name + System.Guid.NewGuid().ToString("N");
             GO.GetComponent<Controller>().SaveData();
         }
         else if (GetComponent<Controller>().isFemale)
@@ -387,7 +391,7 @@ public class Charactor : Animal
             GameObject GO = Instantiate(Resources.Load("WolfPrefabsRagdoll/WolfFemalePartner"), transform.position, transform.rotation) as GameObject;
             GO.GetComponent<Controller>().Name = CharactorName;
             GO.gameObject.name = CharactorName;
-            GO.GetComponent<Controller>().DataKey = gameObject.name + UnityEngine.Random.Range(1, 15);
+            GO.GetComponent<Controller>().DataKey = gameObject.name + System.Guid.NewGuid().ToString("N");
             GO.GetComponent<Controller>().SaveData();
         }
         // The player is saved after the partner, so the player's saved data is written after the

@@ -281,15 +281,15 @@ public class Controller : Animal
         if (isElectricAttack)
         {
             // While the leader is closing in on the target, each physics step re-aims the agent at
-            // the target. The parent's InverseTransformVector of the world position is what serves
-            // as the goal when the target has a parent.
+            // the target. When the target has a parent, its local position is turned into a world
+            // point through the parent.
             if (measureDistance)
             {
                 if (LockedObject.transform.parent != null)
                 {
                     //Measuring Distance from player to the locked enemy
-                    ElectricObjDistance = Vector3.Distance(transform.position, LockedObject.transform.parent.transform.InverseTransformVector(LockedObject.transform.position));
-                    GetComponent<NavMeshAgent>().SetDestination(LockedObject.transform.parent.transform.InverseTransformVector(LockedObject.transform.position));
+                    ElectricObjDistance = Vector3.Distance(transform.position, LockedObject.transform.parent.transform.TransformPoint(LockedObject.transform.localPosition));
+                    GetComponent<NavMeshAgent>().SetDestination(LockedObject.transform.parent.transform.TransformPoint(LockedObject.transform.localPosition));
                 }
                 else
                 {
@@ -442,14 +442,13 @@ public class Controller : Animal
 	//Reset camera rotaion when player press move key
 	void ResetCameraRotationOnMove()
 	{
-		// The camera yaw is eased back toward zero by 25 degrees per second. The snap-to-zero
-		// branch runs only when RotationY is exactly 0, because any non-zero value is caught by
-		// the first two tests.
-		if(CameraSmoothFollow.RotationY > 0)
+		// The camera yaw is eased back toward zero by 25 degrees per second, and snapped to zero
+		// once it is within one degree of it.
+		if(CameraSmoothFollow.RotationY >= 1)
 		{
             CameraSmoothFollow.RotationY -= 25*Time.deltaTime;
 		}
-		else if(CameraSmoothFollow.RotationY < 0)
+		else if(CameraSmoothFollow.RotationY <= -1)
 		{
             CameraSmoothFollow.RotationY += 25 * Time.deltaTime;
 		}
@@ -1099,12 +1098,11 @@ public class Controller : Animal
 
         LockedObject = target.gameObject;
         Vector3 currentLocalTarget;
-        // A target with a parent is reached through the same parent InverseTransformVector
-        // conversion that FixedUpdate uses, so the lock distance and the chase distance are
-        // measured the same way.
+        // A target with a parent is reached through the same parent TransformPoint conversion that
+        // FixedUpdate uses, so the lock distance and the chase distance are measured the same way.
         if (LockedObject.transform.parent != null)
         {
-            currentLocalTarget = LockedObject.transform.parent.transform.InverseTransformVector(target.position);
+            currentLocalTarget = LockedObject.transform.parent.transform.TransformPoint(target.localPosition);
         }
         else
         {
@@ -1734,7 +1732,7 @@ public class Controller : Animal
         _collisionSystem.ClanObject.tag = "PlayerPartner";
         _collisionSystem.ClanObject.GetComponent<PlayerStatsSystem>().enabled = true;
         _collisionSystem.ClanObject.GetComponent<PlayerStatsSystem>().Awake();
-        _collisionSystem.ClanObject.GetComponent<Controller>().DataKey = gameObject.name + UnityEngine.Random.Range(1, 15);
+        _collisionSystem.ClanObject.GetComponent<Controller>().DataKey = gameObject.name + System.Guid.NewGuid().ToString("N");
         _collisionSystem.ClanObject.GetComponent<Controller>().SaveData();
 		SingletonForScripts<UIReferenceManager>.Instance.HideButton("JoinClan");
     }

@@ -57,9 +57,9 @@ public class FindObject : MonoBehaviour
     {
         if (other.gameObject.CompareTag("Player"))
         {
-            // This checks level 1 while OnTriggerEnter checks level 0. The lookup is null-guarded
+            // The same level 0 as OnTriggerEnter hides the grab callout. The lookup is null-guarded
             // because the tutorial manager may be absent.
-            if ((SingletonForScripts<GameManager>.Instance.CurrentModeSelected == GameManager.GameMode.CareerMode) && (SingletonForScripts<GameManager>.Instance.CurrentCareerLevel == 1))
+            if ((SingletonForScripts<GameManager>.Instance.CurrentModeSelected == GameManager.GameMode.CareerMode) && (SingletonForScripts<GameManager>.Instance.CurrentCareerLevel == 0))
             {
                 if (GameObject.FindWithTag("TutorialManager"))
                 {

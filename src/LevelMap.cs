@@ -142,11 +142,9 @@ public class LevelMap : MonoBehaviour {
                     {
                         DalimationDog.Add(foeRef.transform);
                     }
-                    // In Challenge, German Shepherds go into the Bulldog list and get the bulldog
-                    // blip. In career they go into GermanShaperd.
                     if (foeRef.gameObject.name.Contains("GermanShephard"))
                     {
-                        Bulldog.Add(foeRef.transform);
+                        GermanShaperd.Add(foeRef.transform);
                     }
                 }
                 if (SingletonForScripts<GameManager>.Instance.CurrentModeSelected == GameManager.GameMode.CareerMode)

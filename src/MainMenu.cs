@@ -32,8 +32,9 @@ public class MainMenu : MonoBehaviour
 
 
     /// <summary>
-    /// The shop and map branches run first so a direct open wins over the other roles; each flag is
-    /// cleared after use so it only fires once.
+    /// The shop and map branches run first so a direct open wins over the other roles. The map flag
+    /// is cleared after use; the shop flag holds until ExitMenu, so the Start that Unity runs itself
+    /// on the menu's first activation opens the shop too.
     /// </summary>
     public void Start()
     {
@@ -47,7 +48,6 @@ public class MainMenu : MonoBehaviour
             SingletonForScripts<UIReferenceManager>.Instance.HideHud();
             // CurrentLevel is zero-based, so a stored 0 shows as "Lvl : 1".
             CurrentLevelText.text = "Lvl : " + (UserPrefs.CurrentLevel + 1);
-            DirectOpenShop = false;
         }
         else if (isMainMenu)
         {
@@ -60,7 +60,7 @@ public class MainMenu : MonoBehaviour
             Cash.text = UserCareerPrefs.Gems.ToString();
             SingletonForScripts<GAManager>.Instance.LogDesignEvent("MainMenu");
         }
-        if (DirectOpenMap)
+        else if (DirectOpenMap)
         {
             Time.timeScale = 0.0f;
             OnButtonPress("Map");
@@ -210,6 +210,7 @@ public class MainMenu : MonoBehaviour
     {
         SingletonForScripts<UIReferenceManager>.Instance.ShowHud();
         Time.timeScale = 1.0f;
+        DirectOpenShop = false;
         gameObject.SetActive(false);
         if (GameObject.FindWithTag("Player").transform.FindChild("ColorCamera"))
         {
@@ -356,8 +357,7 @@ public class MainMenu : MonoBehaviour
         return null;
     }
     /// <summary>
-    /// Only Evolve, Map, Settings and Info are hidden here; Customization, Store and Pride stay as
-    /// they are.
+    /// Every tab's panel is hidden here, so only the chosen one shows.
     /// </summary>
     void ResetAll()
     {
@@ -371,5 +371,8 @@ public class MainMenu : MonoBehaviour
         Map.SetActive(false);
         Setting.SetActive(false);
         Info.SetActive(false);
+        Customization.SetActive(false);
+        Store.SetActive(false);
+        Pride.SetActive(false);
     }
 }

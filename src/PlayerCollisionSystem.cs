@@ -120,10 +120,12 @@ public class PlayerCollisionSystem : MonoBehaviour
             SingletonForScripts<EffectReferance>.Instance.ShowEffect("DustStorm");
         }
 
-        // The pickup is destroyed at once, so the counter goes up once per pickup.
+        // Destroy waits for the end of the frame, so the pickup is untagged at once: another of the
+        // player's colliders entering in the same step counts it no more.
         if (other.gameObject.tag == "ElectricAttack")
         {
             UserPrefs.ElectricAttack++;
+            other.gameObject.tag = "Untagged";
             Destroy(other.gameObject);
             SingletonForScripts<QuestManager>.Instance.TaskQuestCheck("FindElectricAtack");
             SingletonForScripts<SoundManager>.Instance.playGameEffectSound("PowerUp");
@@ -133,6 +135,7 @@ public class PlayerCollisionSystem : MonoBehaviour
         if (other.gameObject.tag == "PowerAttack")
         {
             UserPrefs.PowerAttack++;
+            other.gameObject.tag = "Untagged";
             Destroy(other.gameObject);
             SingletonForScripts<QuestManager>.Instance.TaskQuestCheck("FindPowerAtack");
             SingletonForScripts<SoundManager>.Instance.playGameEffectSound("PowerUp");

@@ -66,7 +66,8 @@ public class PlayerHealthSystem : MonoBehaviour {
 
     void LateUpdate()
     {
-        // The countdown runs only while the animal is dead, and the text is cleared otherwise.
+        // The countdown runs only while the animal is dead; otherwise the text is cleared and the
+        // next death starts a new countdown.
         if (StatsOf.GetComponent<Controller>().IsDeath)
         {
             Start_DeathTimer();
@@ -75,6 +76,7 @@ public class PlayerHealthSystem : MonoBehaviour {
         else
         {
             DeathTimerText.text = string.Empty;
+            deathTimerStarted = false;
         }
     }
     public void SetSystem()
@@ -85,8 +87,9 @@ public class PlayerHealthSystem : MonoBehaviour {
             transform.parent.parent.GetComponentInChildren<PlayerSelectionSystem>().SetTopStats(CurrentSpeed, MaxSpeed, CurrentHealth, MaxHealth, CurrentHunger, MaxHunger, CurrentThirst, MaxThirst);            
         }
 
-        // Health below 1 counts as empty, so a fraction does not leave a sliver on the top bar.
-        if (CurrentHealth < 1)
+        // Health below 1 counts as empty, so a fraction does not leave a sliver on the top bar; only
+        // the player's own card empties it.
+        if (CurrentHealth < 1 && StatsOf.tag == "Player" && !pride)
         {
             transform.parent.parent.GetComponentInChildren<PlayerSelectionSystem>().Health.fillAmount = 0;
         }       

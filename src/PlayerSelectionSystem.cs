@@ -28,11 +28,14 @@ public class PlayerSelectionSystem : MonoBehaviour
     public void SetTopStats(float CurrentSpeed, float MaxSpeed, float CurrentHealth, float MaxHealth
 		, float CurrentHunger, float MaxHunger, float CurrentThirst, float MaxThirst)
     {
-        // The bar fills only while a Player exists and is marked as the active player. A MaxHealth
+        // The bars fill only while a Player exists and is marked as the active player. A maximum
         // of 0 gives a NaN fill.
         if (GameObject.FindWithTag("Player") && GameObject.FindWithTag("Player").GetComponent<PlayerStatsSystem>().isActivePlayer)
         {
+            Speed.fillAmount = CurrentSpeed / MaxSpeed;
             Health.fillAmount = CurrentHealth / MaxHealth;
+            Hunger.fillAmount = CurrentHunger / MaxHunger;
+            Thirst.fillAmount = CurrentThirst / MaxThirst;
         }
     }
     public void setActivePlayer()

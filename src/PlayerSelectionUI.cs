@@ -145,7 +145,7 @@ public class PlayerSelectionUI : MonoBehaviour {
     }
     /// <summary>
     /// Each step lerps 15×deltaTime of the remaining distance and snaps to the end within 5 units,
-    /// which ends the loop; the first card to snap turns canSwipe back on.
+    /// which ends the loop; once every card stands in a slot, the last to snap turns canSwipe back on.
     /// </summary>
     IEnumerator MoveTransition(RectTransform startPosition, Vector2 EndPosition)
     {
@@ -162,7 +162,7 @@ public class PlayerSelectionUI : MonoBehaviour {
                 if (Vector2.Distance(startPosition.anchoredPosition, EndPosition) < 5.0f)
                 {
                     startPosition.anchoredPosition = EndPosition;
-					canSwipe=true;
+					canSwipe=Array.TrueForAll(AllCards, c => c.CurrentPosition.anchoredPosition == Pos1 || c.CurrentPosition.anchoredPosition == Pos2 || c.CurrentPosition.anchoredPosition == Pos3);
                 }
             }
         }

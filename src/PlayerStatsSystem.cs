@@ -297,7 +297,6 @@ public class PlayerStatsSystem : MonoBehaviour
             // the card to this animal.
             if (GameObject.Find("ModeSelection").GetComponent<ModeSelectionManager>().FreeModeUI.transform.FindChild("PlayerStatsArea"))
             {
-                tempObj = new GameObject();
                 if (!isCub)
                     tempObj = (GameObject)Instantiate(Resources.Load("UIPrefabs/Player1")) as GameObject;
                 if (isCub)
@@ -319,7 +318,6 @@ public class PlayerStatsSystem : MonoBehaviour
         {
             Debug.Log("Inside carreer mode init player");
 
-            tempObj = new GameObject();
             tempObj = (GameObject)Instantiate(Resources.Load("UIPrefabs/Player1")) as GameObject;
             tempObj.transform.SetParent(GameObject.Find("ModeSelection").GetComponent<ModeSelectionManager>().CareerModeUI.transform.FindChild("PlayerStatsArea").transform);
             tempObj.transform.localScale = new Vector3(1, 1, 1);

@@ -94,9 +94,9 @@ public class PlyerSaveData : MonoBehaviour {
         count = PlayerRecord.Count;
         RecordString = ID + "|" + Name + "|" + Gender + "|" + StartPosition.ToString() + "|" + tintColor;
         for (int i = 0; i < count; i++) {
-            // Matching uses Contains on the ID field, so an existing record whose ID contains this
-            // ID is overwritten in place. Otherwise a new key Count+1 is appended.
-            if ((PlayerRecord[("" + (i + 1))] != null) && PlayerRecord[("" + (i + 1))].ToString().Split('|')[0].Contains(ID)) {
+            // An existing record with this same ID is overwritten in place. Otherwise a new key
+            // Count+1 is appended.
+            if ((PlayerRecord[("" + (i + 1))] != null) && PlayerRecord[("" + (i + 1))].ToString().Split('|')[0] == ID) {
                 Debug.Log("This id is there : " + ID);
                 PlayerRecord[("" + (i + 1))] = RecordString;
                 SaveRecord();

@@ -44,6 +44,7 @@ public class SoundManager : SingletonForScripts<SoundManager> {
         if(GameObject.FindGameObjectsWithTag(Tags.SoundManager).Length > 1)
         {
             Destroy(this.gameObject);
+            return;
         }
         // Starts empty; GetAudio fills it from the scene.
         AllOtherSoundEffect = new List<AudioSource>();
@@ -154,8 +155,8 @@ public class SoundManager : SingletonForScripts<SoundManager> {
                 gamePlayEffectsSource.PlayOneShot(levelFail);
                 break;
             case "QuestComplete":
-                    if (!gamePlayEffectsSource.isPlaying)
-                        EffectsSource.PlayOneShot(levelComplete);
+                    if (!EffectsSource.isPlaying)
+                        EffectsSource.PlayOneShot(QuestComplete);
                 break;
             case "Click":
                 gamePlayEffectsSource.PlayOneShot(ButtonPress);
@@ -352,19 +353,15 @@ public class SoundManager : SingletonForScripts<SoundManager> {
     /// </summary>
     public void setAllVolume(float value)
     {
-      // Weather sources named WindSnowSound, WindRainSound or RainSound follow three rules. At 0
-      // they stay 0, below 0.5 they take value, and at 0.5 or more they drop to 0.4. For example,
-      // 0.3 with value 1 becomes 1, and a later call then sets it to 0.4.
+      // Weather sources named WindSnowSound, WindRainSound or RainSound take value but never more
+      // than 0.4, so 0 silences them and 1 brings them back at 0.4.
       foreach(AudioSource ad in AllOtherSoundEffect){
             if(ad.gameObject.name.Contains("WindSnowSound") || ad.gameObject.name.Contains("WindRainSound") || ad.gameObject.name.Contains("RainSound"))
             {
-                if(ad.volume > 0)
-                {
-                    if(ad.volume < 0.5f)
-                        ad.volume = value;
-                    else
-                        ad.volume = 0.4f;
-                }
+                if(value < 0.4f)
+                    ad.volume = value;
+                else
+                    ad.volume = 0.4f;
             }
             else{
                 ad.volume = value;

@@ -129,19 +129,23 @@ public class TutorialManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Shows the current step, then advances. Reaching DRINK ends the tutorial, so only WELCOME
-    /// through HEALTH (steps 0 to 6) are shown, and setObjectActive needs at least 7 entries.
+    /// Shows the current step, then advances. Only WELCOME through HEALTH (steps 0 to 6) are shown,
+    /// and setObjectActive needs at least 7 entries; the press after HEALTH, at DRINK, ends the
+    /// tutorial.
     /// </summary>
     public void ShowTutorial()
     {
-     
-        SingletonForScripts<GAManager>.Instance.LogDesignEvent("Tutorial:Step " + (int)Tutorial);
-        DisplayText(Constants.TutorialString[(int)Tutorial]);
+        if (Tutorial < TutorialState.DRINK)
+        {
+            SingletonForScripts<GAManager>.Instance.LogDesignEvent("Tutorial:Step " + (int)Tutorial);
+            DisplayText(Constants.TutorialString[(int)Tutorial]);
 
-        setObjectActive[((int)Tutorial)].GetComponent<Animator>().enabled = true;
-        setObjectActive[((int)Tutorial)].SetActive(true);
-        
-         Tutorial = NextState(Tutorial);
+            setObjectActive[((int)Tutorial)].GetComponent<Animator>().enabled = true;
+            setObjectActive[((int)Tutorial)].SetActive(true);
+
+            Tutorial = NextState(Tutorial);
+            return;
+        }
 
         // After the last step, restore the hidden objects, hide this panel and save the finished
         // flag for the current mode.

@@ -47,8 +47,9 @@ public class initManager : MonoBehaviour {
 
         }
         // Any held press shows the menu at once instead of waiting. It runs every frame while
-        // held, and ShowMenu also hides DailyReward.
-        if (Input.GetMouseButton(0))
+        // held, but not while DailyReward shows, since ShowMenu would hide it before its button
+        // takes the press.
+        if (Input.GetMouseButton(0) && !(DailyReward && DailyReward.activeSelf))
         {
             ShowMenu();
         }

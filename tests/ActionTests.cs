@@ -37,10 +37,12 @@ public class ActionTests
         }
     }
 
+    // Joined with the same draws each time, as a same-named rival may be.
     static GameObject Partner()
     {
         Defeat();
         Touches.Enter("RivalDog");
+        Random.InitState(1);
         Touches.Tap("JoinClan");
         return GameObject.FindWithTag("PlayerPartner");
     }

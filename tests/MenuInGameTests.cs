@@ -35,6 +35,7 @@ public class MenuInGameTests
             Assert.True(Play.Find("InGameMenu/" + tab + "Panel").activeSelf);
             Assert.Equal(tab + "-p", Play.Get<Image>("InGameMenu/" + tab).sprite.name);
             Assert.All(Tabs.Where(t => t != tab), t => Assert.Equal(t + "-up", Play.Get<Image>("InGameMenu/" + t).sprite.name));
+            Assert.All(Tabs.Where(t => t != tab), t => Assert.False(Play.Find("InGameMenu/" + t + "Panel").activeSelf));
         }
         // The open menu already holds the game: sent away, no pause popup comes over it and time stays stopped.
         Touches.Away(1);
@@ -97,7 +98,7 @@ public class MenuInGameTests
         Assert.Equal(2, Blips("GangsterBlip"));
         Assert.Equal(2, Blips("CatBlip"));
         Assert.Equal(2, Blips("DalmatianBlip"));
-        Assert.Equal(4, Blips("BulldogBlip"));
+        Assert.Equal(2, Blips("BulldogBlip"));
         Play.Clean();
     }
 
@@ -212,6 +213,10 @@ public class MenuInGameTests
             Touches.Tap("Next");
             Assert.Equal(Constants.TutorialString[i], text.text);
         }
+        // The last step, HEALTH, stays shown until the next touch.
+        Assert.True(Play.Find("TutorialManager").activeSelf);
+        Assert.True(Play.Get<Image>("TutorialManager/Panel").enabled);
+        Touches.Tap("Next");
         Assert.False(Play.Find("TutorialManager").activeSelf);
         Assert.True(PreviewLabs.CareerPrefs.GetBool("IsTutorialFinished", false));
         Assert.False(UserPrefs.IsTutorialFinished);
@@ -226,7 +231,7 @@ public class MenuInGameTests
         Touches.Tap("FreeMode");
         Touches.Tap("Card1/Play");
         Touches.Wait(1.2f);
-        for (int i = 1; i < 7; i++)
+        for (int i = 1; i < 8; i++)
         {
             Touches.Tap("Next");
         }

@@ -115,6 +115,9 @@ public class MenuTests
         Assert.Equal("30", Play.Get<Text>("PlayerSelection(Clone)/Gems").text);
         Assert.True(Play.Find("Card1/Play").activeSelf);
         Assert.False(Play.Find("Card2/Play").activeSelf);
+        // A second swipe while the far card still travels is not taken.
+        Touches.Tap("Right");
+        Touches.Wait(0.26f);
         Touches.Tap("Right");
         Touches.Wait(0.5f);
         Assert.Equal(Vector2.zero, ((RectTransform)Play.Find("Card2").transform).anchoredPosition);

@@ -200,6 +200,11 @@ public class PlayTests
         Touches.Tap("Attack");
         Assert.Equal(20, bull.getHealth());
         Assert.Equal(0, UserPrefs.CurrentLevelXP);
+        Touches.Tap("PowerAttack");
+        Touches.Tap("PowerAttackTarget(Clone)");
+        Assert.Equal(10, bull.getHealth());
+        Assert.Equal(0, UserPrefs.CurrentLevelXP);
+        Touches.Wait(5.3f);
         Controller dog = Play.Dog();
         for (int i = 0; i < 20; i++)
         {
@@ -327,8 +332,9 @@ public class PlayTests
         Touches.Wait(3.5f);
         Assert.True(cat.IsDeath);
         Assert.Equal(0, cat.getHealth());
+        // A new cat comes in its place, and the dead one is gone.
         Touches.Wait(4);
-        Assert.Equal(2, UnityEngine.Object.FindObjectsOfType<Charactor>().Count(c => c.name == "Cat"));
+        Assert.False(Assert.Single(UnityEngine.Object.FindObjectsOfType<Charactor>(), c => c.name == "Cat").IsDeath);
         Play.Clean();
     }
 
@@ -344,6 +350,13 @@ public class PlayTests
         Assert.Equal("ShortOfCoins(Clone)", Play.PopUp().name);
         Assert.Equal(5, UserCareerPrefs.Gems);
         Assert.Equal(0, UserPrefs.ElectricAttack);
+        // BuyGems opens the menu at the store, though the menu starts for the first time; closed, it opens at Evolve again.
+        Touches.Tap("BuyGems");
+        Assert.True(Play.Find("InGameMenu/StorePanel").activeSelf);
+        Assert.False(Play.Find("InGameMenu/EvolvePanel").activeSelf);
+        Touches.Tap("ExitMenu");
+        Touches.Tap("Menu");
+        Assert.True(Play.Find("InGameMenu/EvolvePanel").activeSelf);
         Play.Clean();
     }
 }
