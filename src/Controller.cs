@@ -124,7 +124,7 @@ public class Controller : Animal
         RunEffect.transform.parent = gameObject.transform;
         RunEffect.SetActive(false);
 
-        if ((bool)gameObject.transform.FindChild("foot"))
+        if (gameObject.transform.FindChild("foot"))
         {
             FootEffect = gameObject.transform.FindChild("foot").gameObject;
         }
@@ -142,7 +142,7 @@ public class Controller : Animal
         // dexterity 6 the damage is PlayerMakeDamage + 2, and with agility 3 the run speed is
         // PlayerRunSpeed - 1.
         setDamageAmount(Constants.PlayerMakeDamage + (UserPrefs.dexterity - 4));
-        RunSpeed = Constants.PlayerRunSpeed + (UserPrefs.Agility - 4) * 1;
+        RunSpeed = Constants.PlayerRunSpeed + (UserPrefs.Agility - 4);
 		PlayerPosition = transform.position;
          // StoreRunSpeed keeps the walk speed from startup so it can be restored after sprinting
          // or grabbing change WalkSpeed. It is never RunSpeed.

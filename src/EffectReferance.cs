@@ -15,12 +15,11 @@ public class EffectReferance : SingletonForScripts<EffectReferance>
 	/// </summary>
 	public void HideEffect(string Value)
 	{
-		GameObject[] effects = Effects;
-		foreach (GameObject gameObject in effects)
+		foreach (GameObject effect in Effects)
 		{
-			if (gameObject.gameObject.name.Contains(Value))
+			if (effect.name.Contains(Value))
 			{
-				gameObject.gameObject.SetActive(false);
+				effect.SetActive(false);
 				return;
 			}
 		}
@@ -28,12 +27,11 @@ public class EffectReferance : SingletonForScripts<EffectReferance>
 
 	public void ShowEffect(string Value)
 	{
-		GameObject[] effects = Effects;
-		foreach (GameObject gameObject in effects)
+		foreach (GameObject effect in Effects)
 		{
-			if (gameObject.gameObject.name.Contains(Value))
+			if (effect.name.Contains(Value))
 			{
-				gameObject.gameObject.SetActive(true);
+				effect.SetActive(true);
 				return;
 			}
 		}

@@ -53,7 +53,7 @@ public class LoadLevelManager : MonoBehaviour {
         // named Level+2) offers an unlock. A non-numeric name throws.
         if (Int32.Parse(source.transform.parent.name) == (Level + 2)) {
             SingletonForScripts<SoundManager>.Instance.playGameEffectSound("Click");
-            GameObject c = (GameObject)Instantiate(Resources.Load("UI/LevelUnlock"));
+            Instantiate(Resources.Load("UI/LevelUnlock"));
         }
     }
 }

@@ -15,7 +15,7 @@ public class PlayerSelectionSystem : MonoBehaviour
     void Start()
     {
         setActivePlayer();
-        if ((int)SingletonForScripts<GameManager>.Instance.CurrentModeSelected == (int)GameManager.GameMode.FreeMode)
+        if (SingletonForScripts<GameManager>.Instance.CurrentModeSelected == GameManager.GameMode.FreeMode)
         {
             // The level label is shown 1-based, so stored level 0 reads "Lvl : 1".
             GameObject.Find("Level").GetComponentInChildren<Text>().text = "Lvl : " + (UserPrefs.CurrentLevel + 1);

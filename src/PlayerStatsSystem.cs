@@ -290,7 +290,7 @@ public class PlayerStatsSystem : MonoBehaviour
 
     private void InstanciatePlayerHud()
     {
-        if ((int)SingletonForScripts<GameManager>.Instance.CurrentModeSelected == (int)GameManager.GameMode.FreeMode)
+        if (SingletonForScripts<GameManager>.Instance.CurrentModeSelected == GameManager.GameMode.FreeMode)
         {
             Debug.Log("Inside free mode init player");
             // In free mode, cubs get a Cub card and others a Player1 card, and only non-cubs bind
@@ -298,9 +298,9 @@ public class PlayerStatsSystem : MonoBehaviour
             if (GameObject.Find("ModeSelection").GetComponent<ModeSelectionManager>().FreeModeUI.transform.FindChild("PlayerStatsArea"))
             {
                 if (!isCub)
-                    tempObj = (GameObject)Instantiate(Resources.Load("UIPrefabs/Player1")) as GameObject;
+                    tempObj = (GameObject)Instantiate(Resources.Load("UIPrefabs/Player1"));
                 if (isCub)
-                    tempObj = (GameObject)Instantiate(Resources.Load("UIPrefabs/Cub")) as GameObject;
+                    tempObj = (GameObject)Instantiate(Resources.Load("UIPrefabs/Cub"));
 
                 tempObj.transform.SetParent(GameObject.Find("ModeSelection").GetComponent<ModeSelectionManager>().FreeModeUI.transform.FindChild("PlayerStatsArea").transform);
                 tempObj.transform.localScale = new Vector3(1, 1, 1);
@@ -318,7 +318,7 @@ public class PlayerStatsSystem : MonoBehaviour
         {
             Debug.Log("Inside carreer mode init player");
 
-            tempObj = (GameObject)Instantiate(Resources.Load("UIPrefabs/Player1")) as GameObject;
+            tempObj = (GameObject)Instantiate(Resources.Load("UIPrefabs/Player1"));
             tempObj.transform.SetParent(GameObject.Find("ModeSelection").GetComponent<ModeSelectionManager>().CareerModeUI.transform.FindChild("PlayerStatsArea").transform);
             tempObj.transform.localScale = new Vector3(1, 1, 1);
 

@@ -39,7 +39,7 @@ public class SettingUI : MonoBehaviour
 		// Turns a 0–1 source volume into a 0–MaxVolume integer, truncated: 0.55 with MaxVolume 10
 		// gives 5.
 		UserPrefs.GameVolume = (int) ((SingletonForScripts<SoundManager>.Instance.BackgroundSoundSource.volume)
-		* (VolumeController.GetComponent<VolumeSetting>().MaxVolume * 1));
+		* VolumeController.GetComponent<VolumeSetting>().MaxVolume);
 		SetState();
 	}
 	public void SetState()
