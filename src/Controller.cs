@@ -24,7 +24,7 @@ public class Controller : Animal
     public SmoothFollow CameraSmoothFollow;
     public AudioClip RoarSound;
 
-    private float StoreRunSpeed;
+    private float StoreWalkSpeed;
 
     private float ElectricObjDistance;
 
@@ -144,9 +144,9 @@ public class Controller : Animal
         setDamageAmount(Constants.PlayerMakeDamage + (UserPrefs.dexterity - 4));
         RunSpeed = Constants.PlayerRunSpeed + (UserPrefs.Agility - 4);
 		PlayerPosition = transform.position;
-         // StoreRunSpeed keeps the walk speed from startup so it can be restored after sprinting
-         // or grabbing change WalkSpeed. It is never RunSpeed.
-         StoreRunSpeed = WalkSpeed;
+         // StoreWalkSpeed keeps the walk speed from startup so it can be restored after sprinting
+         // or grabbing change WalkSpeed.
+         StoreWalkSpeed = WalkSpeed;
 		runtime = 2;
 
         // Indexed by the current level, so the level must be within the bounds of
@@ -327,7 +327,7 @@ public class Controller : Animal
 
         GroundCheck();
         EatingProgress();
-        DrinkingProgress();
+        DiggingProgress();
 		//If sleeping then stop activity
 		if(!isWakeUp || isSleeping || isPee || isMate || Diging ||eating || _collisionSystem.ishitRagdoll)
             return;
@@ -410,7 +410,7 @@ public class Controller : Animal
     {
         _collisionSystem.isSprint = false;
         staminaRecord = false;
-        WalkSpeed = StoreRunSpeed;
+        WalkSpeed = StoreWalkSpeed;
         down = false;
         SingletonForScripts<UIReferenceManager>.Instance.ChnageSpriteTo("Sprint", "sprint-up");
     }
@@ -525,10 +525,10 @@ public class Controller : Animal
 	}
 
     /// <summary>
-    /// Despite the name, this finishes a dig. It tells the dig spot that its object was found, then
-    /// clears the digging flag.
+    /// Finishes a dig. It tells the dig spot that its object was found, then clears the digging
+    /// flag.
     /// </summary>
-    void ResetDrinking()
+    void ResetDigging()
     {
         if (_collisionSystem.CanDigObject)
             _collisionSystem.CanDigObject.GetComponent<FindObject>().ObjectFound();
@@ -1013,7 +1013,7 @@ public class Controller : Animal
                 isGrabed = false;
                 SingletonForScripts<UIReferenceManager>.Instance.ShowButton("Sprint");
                 SingletonForScripts<UIReferenceManager>.Instance.ShowButton("Eat");
-                WalkSpeed = StoreRunSpeed;
+                WalkSpeed = StoreWalkSpeed;
             }
             
         }
@@ -1054,7 +1054,7 @@ public class Controller : Animal
             {
                 staminaRecord = false;
                 startTime = Time.time;
-                WalkSpeed = StoreRunSpeed;
+                WalkSpeed = StoreWalkSpeed;
                 down = false;
                 SingletonForScripts<UIReferenceManager>.Instance.ChnageSpriteTo("Sprint", "sprint-up");
             }
@@ -1097,19 +1097,19 @@ public class Controller : Animal
 
 
         LockedObject = target.gameObject;
-        Vector3 currentLocalTarget;
+        Vector3 targetPoint;
         // A target with a parent is reached through the same parent TransformPoint conversion that
         // FixedUpdate uses, so the lock distance and the chase distance are measured the same way.
         if (LockedObject.transform.parent != null)
         {
-            currentLocalTarget = LockedObject.transform.parent.transform.TransformPoint(target.localPosition);
+            targetPoint = LockedObject.transform.parent.transform.TransformPoint(target.localPosition);
         }
         else
         {
-            currentLocalTarget = target.position;
+            targetPoint = target.position;
         }
         //Measuring Distance from player to the locked enemy
-        StarDistance = Vector3.Distance(transform.position, currentLocalTarget);
+        StarDistance = Vector3.Distance(transform.position, targetPoint);
         Time.timeScale = 1f;
         GetComponent<NavMeshAgent>().enabled = true;
         SingletonForScripts<UIReferenceManager>.Instance.HideSpecificHud("Controlls");
@@ -1133,7 +1133,7 @@ public class Controller : Animal
 
         // The leader travels by its own NavMeshAgent at speed 100. disableNavMesh puts the agent's
         // usual values back afterwards.
-        GetComponent<NavMeshAgent>().SetDestination(currentLocalTarget);
+        GetComponent<NavMeshAgent>().SetDestination(targetPoint);
         GetComponent<NavMeshAgent>().speed = 100;
         GetComponent<NavMeshAgent>().acceleration = 12f;
 
@@ -1353,7 +1353,7 @@ public class Controller : Animal
         }	  
 		        // This writes RunSpeed, not WalkSpeed, so an active sprint's walk speed is left as
 		        // it is.
-		        RunSpeed = StoreRunSpeed;
+		        RunSpeed = StoreWalkSpeed;
 				down = false;
     }
 
@@ -1530,7 +1530,7 @@ public class Controller : Animal
         setPartnerOrPlayer(false);
     }
 
-    void DrinkingProgress()
+    void DiggingProgress()
     {
         if (CrossPlatformInputManager.GetButtonDown("Dig") && _collisionSystem.canDig && !Diging)
         {
@@ -1562,12 +1562,12 @@ public class Controller : Animal
             eatCurrentTime = Time.time - startTime;
             // Each step adds 0.03 once more than 0.01 seconds have passed. With maxEatUnits at 2,
             // a full dig takes at least about 67 steps.
-            IncreaseInDrinkProgress(EatTimeChange(0.01f));
+            IncreaseInDigProgress(EatTimeChange(0.01f));
         }
     }
 
-    //Increase drink progress
-    void IncreaseInDrinkProgress(float value)
+    //Increase dig progress
+    void IncreaseInDigProgress(float value)
     {
         if (CurrentEatUnits < maxEatUnits)
         {
@@ -1578,7 +1578,7 @@ public class Controller : Animal
                 CurrentEatUnits = maxEatUnits;
                 Diging = false;
                 SingletonForScripts<UIReferenceManager>.Instance.GetButtonReferance("Dig").transform.FindChild("FillAmount").GetComponent<Image>().fillAmount = 0;
-                ResetDrinking();
+                ResetDigging();
             }
         }
     }

@@ -301,11 +301,10 @@ public class LevelMap : MonoBehaviour {
             }
         }
 		
-		  // The loop variable is named bag, but it walks the Bones list.
-		  foreach (Transform bag in Bones)
+		  foreach (Transform bone in Bones)
         {
-            xPosition = bag.position.x - TerrainObject.position.x ;
-            yPosition = bag.position.z - TerrainObject.position.z;
+            xPosition = bone.position.x - TerrainObject.position.x ;
+            yPosition = bone.position.z - TerrainObject.position.z;
             temp = (GameObject)Instantiate(BonesBlip.gameObject);
             temp.transform.parent = MapParentReferance.transform;
             temp.transform.localPosition = new Vector3(xPosition / 700 * Map.rect.width, yPosition / 500 * Map.rect.height, 0f);
