@@ -1,4 +1,4 @@
-// The in-game menu's jobs: the pause menu, map, pride, info, weather and effects, tutorial, sound, customization.
+// The in-game menu: the pause menu, map, pride, info, weather and effects, tutorial, sound, customization.
 using System.Linq;
 using AdvancedNightVision;
 using TMPro;

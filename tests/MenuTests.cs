@@ -1,4 +1,4 @@
-// The menu scene's jobs: the start, navigation, level and dog selection, settings, rate us, ads.
+// The menu scene: the start, navigation, level and dog selection, settings, rate us, ads.
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;

@@ -1,4 +1,4 @@
-// The gameplay scene's jobs: the level start, movement, fight, jump, power and electric attacks.
+// The gameplay scene: the level start, movement, fight, jump, power and electric attacks.
 using System;
 using System.Linq;
 using UnityEngine;
