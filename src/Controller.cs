@@ -281,21 +281,12 @@ public class Controller : Animal
         if (isElectricAttack)
         {
             // While the leader is closing in on the target, each physics step re-aims the agent at
-            // the target. When the target has a parent, its local position is turned into a world
-            // point through the parent.
+            // the target.
             if (measureDistance)
             {
-                if (LockedObject.transform.parent != null)
-                {
-                    //Measuring Distance from player to the locked enemy
-                    ElectricObjDistance = Vector3.Distance(transform.position, LockedObject.transform.parent.transform.TransformPoint(LockedObject.transform.localPosition));
-                    GetComponent<NavMeshAgent>().SetDestination(LockedObject.transform.parent.transform.TransformPoint(LockedObject.transform.localPosition));
-                }
-                else
-                {
-                    ElectricObjDistance = Vector3.Distance(transform.position, (LockedObject.transform.position));
-                    GetComponent<NavMeshAgent>().SetDestination(LockedObject.transform.position);
-                }
+                //Measuring Distance from player to the locked enemy
+                ElectricObjDistance = Vector3.Distance(transform.position, (LockedObject.transform.position));
+                GetComponent<NavMeshAgent>().SetDestination(LockedObject.transform.position);
 
                 // The distance at which the pounce fires depends on how far away the target was at
                 // lock time. More than 80 units away fires within 25, from 30 to 80 fires within
@@ -1097,19 +1088,8 @@ public class Controller : Animal
 
 
         LockedObject = target.gameObject;
-        Vector3 targetPoint;
-        // A target with a parent is reached through the same parent TransformPoint conversion that
-        // FixedUpdate uses, so the lock distance and the chase distance are measured the same way.
-        if (LockedObject.transform.parent != null)
-        {
-            targetPoint = LockedObject.transform.parent.transform.TransformPoint(target.localPosition);
-        }
-        else
-        {
-            targetPoint = target.position;
-        }
         //Measuring Distance from player to the locked enemy
-        StarDistance = Vector3.Distance(transform.position, targetPoint);
+        StarDistance = Vector3.Distance(transform.position, target.position);
         Time.timeScale = 1f;
         GetComponent<NavMeshAgent>().enabled = true;
         SingletonForScripts<UIReferenceManager>.Instance.HideSpecificHud("Controlls");
@@ -1133,7 +1113,7 @@ public class Controller : Animal
 
         // The leader travels by its own NavMeshAgent at speed 100. disableNavMesh puts the agent's
         // usual values back afterwards.
-        GetComponent<NavMeshAgent>().SetDestination(targetPoint);
+        GetComponent<NavMeshAgent>().SetDestination(target.position);
         GetComponent<NavMeshAgent>().speed = 100;
         GetComponent<NavMeshAgent>().acceleration = 12f;
 

@@ -118,7 +118,7 @@ namespace UnityEngine
             return t;
         }
 
-        public Vector3 TransformPoint(Vector3 p)
+        internal Vector3 TransformPoint(Vector3 p)
         {
             Vector3 local = localPosition + m_LocalRotation * Vector3.Scale(localScale, p);
             return (object)m_Parent == null ? local : m_Parent.TransformPoint(local);
